@@ -1,0 +1,82 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Web;
+using Repositorio.Util;
+using Repositorio.Entidades.Repositorios.Helper;
+using Repositorio.Util.Atributos;
+using Repositorio.Entidades;
+using Repositorio.Entidades.Enumeradores;
+using Repositorio.Entidades.Enumeradores.EasyDoc;
+using Repositorio.Entidades.Repositorios.HelperDashBoard;
+
+namespace Repositorio.Entidades.Repositorios
+{
+    /// <summary>
+    /// Pricing helpers for a note item; each one changes the item passed in and returns that same
+    /// object.
+    /// </summary>
+    public abstract class notafiscalsimples_itemAbstrata
+    {
+        /// <summary>
+        /// Copies only the note sequence; the other key parts of the item are left as they are.
+        /// </summary>
+        public notafiscalsimples_item buscaSequencia(notafiscalsimples_item pPreNotaItem, notafiscalsimples  pNota) 
+        {
+            pPreNotaItem.sequencia = pNota.sequencia;
+            return pPreNotaItem;
+        }
+        /// <summary>
+        /// Picks the larger of the pre-note unit price and pubrad; when the two are equal, pubrad
+        /// is used.
+        /// </summary>
+        public notafiscalsimples_item calculaValoresSemDesconto(pre_notafiscalsimples pPreNota, notafiscalsimples_item pPreNotaItem, notafiscalsimples pNota, decimal pCambio) 
+        {
+            if (pPreNota.valorunitario > pPreNota.pubrad)
+            {
+                pPreNotaItem = this.calculaValoresComValorUnitMaior(pPreNota, pPreNotaItem, pNota, pCambio);   
+            }
+            else
+            {
+                // pNota is not needed on this path, since no note discount is added.
+                pPreNotaItem = this.calculaValoresComPubRadMaior(pPreNota, pPreNotaItem, pCambio);
+            }
+            return pPreNotaItem;    
+        }
+        /// <summary>
+        /// Always uses pubrad as the unit price, whatever the pre-note unit price is.
+        /// </summary>
+        public notafiscalsimples_item calculaValoresComDesconto(pre_notafiscalsimples pPreNota, notafiscalsimples_item pPreNotaItem, decimal pCambio)
+        {
+            pPreNotaItem = this.calculaValoresComPubRadMaior(pPreNota, pPreNotaItem, pCambio);
+            return pPreNotaItem;
+        }
+        /// <summary>
+        /// The note discount is added back into the total, so the stored total is the value before
+        /// discount.
+        /// </summary>
+        private notafiscalsimples_item calculaValoresComValorUnitMaior(pre_notafiscalsimples pPreNota, notafiscalsimples_item pPreNotaItem, notafiscalsimples  pNota, decimal pCambio) 
+        {
+            pPreNotaItem.valorunitario = pPreNota.valorunitario.Value;
+            // Throws if the pre-note total is null, because of .Value; a null note discount makes
+            // the total null.
+            pPreNotaItem.valortotal = pPreNota.valortotal.Value+pNota.valordesconto;
+            // Example: unit 10 at rate 5.2 gives 52; a null unit price gives null here instead of
+            // an error.
+            pPreNotaItem.valorunitariomoedautilizada = pPreNota.valorunitario * pCambio;
+            pPreNotaItem.valortotalmoedautilizada = (pPreNota.valortotal + pNota.valordesconto).Value * pCambio; 
+            
+            return pPreNotaItem;
+        }
+        private notafiscalsimples_item calculaValoresComPubRadMaior(pre_notafiscalsimples pPreNota, notafiscalsimples_item pPreNotaItem, decimal pCambio) 
+        {
+            // Throws if pubrad or the pre-note total is null, before any field has been written.
+            pPreNotaItem.valorunitario = pPreNota.pubrad.Value;
+            pPreNotaItem.valortotal = pPreNota.valortotal.Value;
+            // The unit price is pubrad, yet the total is the pre-note total as is, not pubrad
+            // times the quantity.
+            pPreNotaItem.valorunitariomoedautilizada = pPreNota.pubrad * pCambio;
+            pPreNotaItem.valortotalmoedautilizada = pPreNota.valortotal * pCambio; 
+            return pPreNotaItem;
+        }
+    }
+}
