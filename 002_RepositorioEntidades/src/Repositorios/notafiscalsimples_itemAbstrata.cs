@@ -1,13 +1,8 @@
+using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Web;
-using Repositorio.Util;
-using Repositorio.Entidades.Repositorios.Helper;
-using Repositorio.Util.Atributos;
 using Repositorio.Entidades;
-using Repositorio.Entidades.Enumeradores;
-using Repositorio.Entidades.Enumeradores.EasyDoc;
-using Repositorio.Entidades.Repositorios.HelperDashBoard;
 
 namespace Repositorio.Entidades.Repositorios
 {
@@ -23,6 +18,55 @@ namespace Repositorio.Entidades.Repositorios
         public notafiscalsimples_item buscaSequencia(notafiscalsimples_item pPreNotaItem, notafiscalsimples  pNota) 
         {
             pPreNotaItem.sequencia = pNota.sequencia;
+            return pPreNotaItem;
+        }
+        /// <summary>
+        /// Copia do item da pré-nota as chaves, o produto e a quantidade; os valores vêm dos
+        /// cálculos com ou sem desconto.
+        /// </summary>
+        public notafiscalsimples_item TransformaPreItemEmNotaFiscalSimplesItem(notafiscalsimples_item pPreNotaItem, pre_notafiscalsimples_item pPreItem, pre_notafiscalsimples pPreNota)
+        {
+            pPreNotaItem.grupo = pPreItem.grupo;
+            pPreNotaItem.empresa = pPreItem.empresa;
+            pPreNotaItem.filial = pPreItem.filial;
+            pPreNotaItem.unidade = pPreItem.unidade;
+            pPreNotaItem.diferenciadorsequencia = pPreItem.diferenciadorsequencia;
+            pPreNotaItem.sequenciaitem = pPreItem.sequenciaitem;
+            pPreNotaItem.produto = pPreItem.produto;
+            pPreNotaItem.grupoproduto = pPreItem.grupoproduto;
+            pPreNotaItem.subgrupoproduto = pPreItem.subgrupoproduto;
+            pPreNotaItem.basepara = pPreItem.basepara;
+            pPreNotaItem.reduzido = pPreItem.reduzido;
+            pPreNotaItem.centrocusto = pPreItem.centrocusto;
+            pPreNotaItem.tipocombustivel = pPreItem.tipocombustivel;
+            pPreNotaItem.bombacombustivel = pPreItem.bombacombustivel;
+            pPreNotaItem.complementodescricaoproduto = pPreItem.complementodescricaoproduto;
+            pPreNotaItem.quantidade = pPreItem.quantidade;
+            pPreNotaItem.quantidadeestoque = pPreItem.quantidade;
+            return pPreNotaItem;
+        }
+        /// <summary>
+        /// Preenche os campos obrigatórios que o arquivo não traz (2 = não).
+        /// </summary>
+        public notafiscalsimples_item atribuiValoresPadrao(notafiscalsimples_item pPreNotaItem)
+        {
+            pPreNotaItem.dtinc = DateTime.Now;
+            pPreNotaItem.valordesconto = pPreNotaItem.valordesconto ?? 0;
+            pPreNotaItem.percdesconto = pPreNotaItem.percdesconto ?? 0;
+            pPreNotaItem.compoesomentecustoacertoviagem = pPreNotaItem.compoesomentecustoacertoviagem ?? 2;
+            pPreNotaItem.combustivelrefrigeracaopara = 2;
+            pPreNotaItem.ratearcentrocusto = 2;
+            return pPreNotaItem;
+        }
+        /// <summary>
+        /// Completa base, reduzido e centro de custo vazios com os parâmetros do fornecedor por
+        /// tipo de documento.
+        /// </summary>
+        public notafiscalsimples_item atribuiValoresCadVinParamTipDoc(notafiscalsimples_item pPreNotaItem, cadastro_vinculo_parametrotipodocumento pParametro)
+        {
+            pPreNotaItem.basepara = pPreNotaItem.basepara ?? pParametro.baseparaimportacaopedagio;
+            pPreNotaItem.reduzido = pPreNotaItem.reduzido ?? pParametro.reduzidoimportacaopedagio;
+            pPreNotaItem.centrocusto = pPreNotaItem.centrocusto ?? pParametro.centrocustoimportacaopedagio;
             return pPreNotaItem;
         }
         /// <summary>

@@ -2,11 +2,7 @@ using System;
 using System.Web;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
-using Repositorio.Util.Validacoes;
-using Repositorio.Util.Atributos;
-using Repositorio.Entidades.Repositorios.Helper;
 using Repositorio.Entidades;
-using Repositorio.Entidades.Enumeradores;
 
 namespace Repositorio.Entidades.Repositorios
 {

@@ -2,13 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Web;
-using Repositorio.Util;
-using Repositorio.Entidades.Repositorios.Helper;
-using Repositorio.Util.Atributos;
 using Repositorio.Entidades;
-using Repositorio.Entidades.Enumeradores;
-using Repositorio.Entidades.Enumeradores.EasyDoc;
-using Repositorio.Entidades.Repositorios.HelperDashBoard;
 
 
 namespace Repositorio.Entidades.Repositorios
