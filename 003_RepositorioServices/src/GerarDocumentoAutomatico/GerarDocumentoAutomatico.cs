@@ -1,19 +1,13 @@
 using DrateVio.Virtual.OpenAccess;
-using Repositorio.DAL.Base;
 using Repositorio.DAL.Contexto;
 using Repositorio.DAL.Funcoes;
 using Repositorio.DAL.Repositorios;
-using Repositorio.DAL.Repositorios.SQL;
-using Repositorio.Entidades.Base;
 using Repositorio.Entidades.Repositorios;
-using Repositorio.Entidades.Sistema.ControleNumeracaoDocumento;
 using Repositorio.Services.Maintenance;
 using Repositorio.Services.Maintenance.Enums;
-using Repositorio.Services.Maintenance.Rastreamento;
 using Repositorio.Util;
 using Services.WS.PEF;
 using System;
-using System.Data.Entity;
 using System.Linq;
 
 namespace Repositorio.Services.GerarDocumentoAutomatico

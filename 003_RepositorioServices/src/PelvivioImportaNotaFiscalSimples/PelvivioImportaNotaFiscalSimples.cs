@@ -1,9 +1,7 @@
-using DrateVio.Virtual.Util;
 using Newtonsoft.Json;
 using Repositorio.DAL;
 using Repositorio.DAL.Contexto;
 using Repositorio.DAL.Repositorios;
-using Repositorio.DAL.Repositorios.Base;
 using Repositorio.Entidades.Funcoes;
 using Repositorio.Entidades.Repositorios;
 using Repositorio.Entidades.Status;
@@ -452,9 +450,9 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
             {
                 try
                 {
-                    // Each note runs through its own repository call. A failure is logged and the
+                    // Each note is processed in its own transactions. A failure is logged and the
                     // loop moves on to the next note.
-                    new pre_notafiscalsimplesRepositorio(log.GravaLog).fncProcessaNotaSimples(preNotaFiscalSimples, ediProgramacao);
+                    processaNotaSimples(preNotaFiscalSimples, ediProgramacao);
                 }
                 catch (Exception e)
                 {

@@ -217,6 +217,11 @@ namespace Repositorio.DAL.Repositorios
         }
     }
 
+    public class gerardocumentoautomaticoRepositorio : RepositorioBase<gerardocumentoautomatico>
+    {
+        public gerardocumentoautomaticoRepositorio(Contexto.Contexto pContexto) : base(pContexto) { }
+    }
+
     public class afretamentoRepositorio : RepositorioBase<afretamento>
     {
         public afretamentoRepositorio(Contexto.Contexto pContexto) : base(pContexto) { }

@@ -17,7 +17,6 @@ using System.Web;
 using DrateVio.Tools.Helpers;
 using System.Net;
 using Repositorio.Services.DratevioIWS.ApiFinanceiro;
-using Services.DratevioIWS.ApiFinanceiro;
 using Newtonsoft.Json;
 
 namespace Repositorio.Services.DratevioIWS.ApiFinanceiro

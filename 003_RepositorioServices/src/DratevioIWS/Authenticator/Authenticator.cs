@@ -5,7 +5,6 @@ using Repositorio.Entidades;
 using Repositorio.Services;
 using Repositorio.DAL;
 using Repositorio.Util;
-using System.Management;
 using Repositorio.DAL.Contexto;
 using System.Linq;
 using Repositorio.DAL.Repositorios;

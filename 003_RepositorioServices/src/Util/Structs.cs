@@ -1,0 +1,9 @@
+namespace Repositorio.Util.Structs
+{
+    /// <summary>
+    /// Mensagem de validação de um documento com o seu complemento.
+    /// </summary>
+    public struct MessageWithComplement
+    {
+    }
+}
