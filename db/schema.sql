@@ -34,9 +34,13 @@ create table pre_notafiscalsimples (
     codigousuario int, usuarioemissor int, semaforo int, dtentrada timestamp,
     valorapagar numeric, valortotal numeric, valorunitario numeric, pubrad numeric,
     moedautilizada int, valordesconto numeric, status int, quantidadetotalcombustivel numeric,
-    complementodescricaoproduto text,
-    -- preenchidas pelas funções do processamento
-    cavalo text, diferencamarcador numeric, dtprocessamento timestamp
+    complementodescricaoproduto text, dtprocessamento timestamp
+);
+
+-- Marcadores calculados no processamento. Ficam fora da pré-nota: os erros do processamento
+-- gravam a situação da pré-nota em outra conexão, que não pode esperar pela transação.
+create table pre_notafiscalsimples_marcador (
+    idnota bigint primary key, cavalo text, marcadoranterior numeric, diferencamarcador numeric
 );
 
 create table pre_notafiscalsimples_item (
@@ -302,22 +306,26 @@ returns table (usuariopossuiacessoespecial text, mensagem text) language sql as 
       left join bloqueiocontabilidade_usuario u on u.grupo = p_grupo and u.empresa = p_empresa and u.usuario = p_usuario
 $$;
 
--- Guarda na pré-nota o cavalo (unidade tratora) do veículo.
+-- Guarda o cavalo (unidade tratora) do veículo da pré-nota.
 create function fnc_busca_cavalo(p_id bigint) returns void language sql as $$
-    update pre_notafiscalsimples p set cavalo = v.cavalo from veiculo v where v.codigo = p.veiculo and p.id = p_id
+    insert into pre_notafiscalsimples_marcador (idnota, cavalo)
+    select p.id, v.cavalo from pre_notafiscalsimples p left join veiculo v on v.codigo = p.veiculo where p.id = p_id
+    on conflict (idnota) do update set cavalo = excluded.cavalo
 $$;
 
 -- Último marcador do veículo (ou do seu cavalo): o da última nota, senão o hodômetro.
 create function fnc_busca_marcador_veiculo(p_id bigint, p_diferenciador int, p_sequencia int)
 returns table (marcador numeric) language sql as $$
     select coalesce((select max(n.marcador) from notafiscalsimples n
-                      where n.grupo = p.grupo and n.empresa = p.empresa and n.veiculo = coalesce(p.cavalo, p.veiculo)),
-                    (select v.hodometro from veiculo v where v.codigo = coalesce(p.cavalo, p.veiculo)))
-      from pre_notafiscalsimples p where p.id = p_id
+                      where n.grupo = p.grupo and n.empresa = p.empresa and n.veiculo = coalesce(m.cavalo, p.veiculo)),
+                    (select v.hodometro from veiculo v where v.codigo = coalesce(m.cavalo, p.veiculo)))
+      from pre_notafiscalsimples p left join pre_notafiscalsimples_marcador m on m.idnota = p.id where p.id = p_id
 $$;
 
 create function fnc_calcula_diferenca(p_id bigint, p_marcadoranterior numeric) returns void language sql as $$
-    update pre_notafiscalsimples set diferencamarcador = marcador - p_marcadoranterior where id = p_id
+    insert into pre_notafiscalsimples_marcador (idnota, marcadoranterior, diferencamarcador)
+    select id, p_marcadoranterior, marcador - p_marcadoranterior from pre_notafiscalsimples where id = p_id
+    on conflict (idnota) do update set marcadoranterior = excluded.marcadoranterior, diferencamarcador = excluded.diferencamarcador
 $$;
 
 -- Soma a quantidade abastecida ao marcador da bomba interna.
@@ -329,26 +337,25 @@ $$;
 -- Soma aos pneus do veículo o km rodado da nota, uma vez por nota.
 create function fnc_atualiza_movimento_pneu(p_id bigint, p_veiculo text, p_diferenciador int, p_sequencia int, p_sequenciaitem int)
 returns void language sql as $$
-    update pneu n set kmrodado = n.kmrodado + coalesce(p.diferencamarcador, 0), idultimanota = p_id
-      from pre_notafiscalsimples p
+    update pneu n set kmrodado = n.kmrodado + coalesce(m.diferencamarcador, 0), idultimanota = p_id
+      from pre_notafiscalsimples p left join pre_notafiscalsimples_marcador m on m.idnota = p.id
      where p.id = p_id and n.grupo = p.grupo and n.empresa = p.empresa and n.veiculo = p_veiculo
        and n.idultimanota is distinct from p_id
 $$;
 
 create function fnc_calcula_notafiscalsimplesinterna(p_id bigint, p_diferenciador int, p_sequencia int, p_mediaconsumofabrica numeric, p_marcador numeric)
 returns table (quantidade numeric, kmrodado numeric, mediaconsumo numeric) language sql as $$
-    select q.quantidade, p.diferencamarcador, round(p.diferencamarcador / nullif(q.quantidade, 0), 2)
-      from pre_notafiscalsimples p,
+    select q.quantidade, m.diferencamarcador, round(m.diferencamarcador / nullif(q.quantidade, 0), 2)
+      from pre_notafiscalsimples_marcador m,
            (select sum(i.quantidade) quantidade from pre_notafiscalsimples_item i where i.idnota = p_id) q
-     where p.id = p_id
+     where m.idnota = p_id
 $$;
 
 create function fnc_calcula_notafiscalsimplesexterna(p_id bigint, p_diferenciador int, p_sequencia int, p_mediaconsumofabrica numeric, p_marcador numeric)
 returns table (valortotal numeric, custokm numeric) language sql as $$
-    select t.valortotal, round(t.valortotal / nullif(p.diferencamarcador, 0), 4)
-      from pre_notafiscalsimples p,
-           (select sum(i.valortotal) valortotal from pre_notafiscalsimples_item i where i.idnota = p_id) t
-     where p.id = p_id
+    select t.valortotal, round(t.valortotal / nullif(m.diferencamarcador, 0), 4)
+      from (select sum(i.valortotal) valortotal from pre_notafiscalsimples_item i where i.idnota = p_id) t
+      left join pre_notafiscalsimples_marcador m on m.idnota = p_id
 $$;
 
 -- Conta a pagar da nota: vencimento na emissão mais os dias da condição de pagamento.
@@ -361,33 +368,44 @@ returns void language sql as $$
       from pre_notafiscalsimples where id = p_id
 $$;
 
--- Mensagem quando o km rodado passa o limite do veículo.
+-- Mensagem quando o km rodado passa o limite do veículo; vazia quando não passa.
 create function fnc_bloqueiokm_maior(p_id bigint, p_diferenciador int, p_sequencia int, p_marcador numeric)
 returns table (mensagem text) language sql as $$
-    select case when p.diferencamarcador > v.kmlimite
-                then 'Km rodado ' || p.diferencamarcador || ' maior que o limite de ' || v.kmlimite || ' km do veículo ' || v.codigo || '.' end
-      from pre_notafiscalsimples p left join veiculo v on v.codigo = p.veiculo
+    select case when m.diferencamarcador > v.kmlimite
+                then 'Km rodado ' || m.diferencamarcador || ' maior que o limite de ' || v.kmlimite || ' km do veículo ' || v.codigo || '.'
+                else '' end
+      from pre_notafiscalsimples p
+      left join pre_notafiscalsimples_marcador m on m.idnota = p.id
+      left join veiculo v on v.codigo = p.veiculo
      where p.id = p_id
 $$;
 
-create function fnc_recalcula_hodometro(p_id bigint, p_diferenciador int, p_sequencia int) returns void language sql as $$
-    update veiculo v set hodometro = greatest(coalesce(v.hodometro, 0), p.marcador)
-      from pre_notafiscalsimples p where p.id = p_id and p.marcador is not null and v.codigo = coalesce(p.cavalo, p.veiculo)
+-- Leva o hodômetro do veículo (ou do cavalo) ao marcador da nota; um marcador menor que o
+-- anterior não é aceito.
+create function fnc_recalcula_hodometro(p_id bigint, p_diferenciador int, p_sequencia int) returns void language plpgsql as $$
+declare
+    v_marcador numeric;
+    v_anterior numeric;
+    v_veiculo text;
+begin
+    select p.marcador, m.marcadoranterior, coalesce(m.cavalo, p.veiculo) into v_marcador, v_anterior, v_veiculo
+      from pre_notafiscalsimples p left join pre_notafiscalsimples_marcador m on m.idnota = p.id where p.id = p_id;
+    if v_marcador < v_anterior then
+        raise exception 'Marcador % menor que o último marcador % do veículo %.', v_marcador, v_anterior, v_veiculo;
+    end if;
+    update veiculo set hodometro = greatest(coalesce(hodometro, 0), v_marcador) where codigo = v_veiculo and v_marcador is not null;
+end
 $$;
 
 -- Semáforo do consumo: 1 (verde) na média de fábrica ou acima, 2 (vermelho) abaixo.
 create function fnc_troca_semaforo(p_id bigint, p_diferenciador int, p_sequencia int) returns void language sql as $$
     update pre_notafiscalsimples p
-       set semaforo = case when p.diferencamarcador / nullif(p.quantidadetotalcombustivel, 0) < v.mediaconsumofabrica then 2 else 1 end
-      from veiculo v where p.id = p_id and v.codigo = p.veiculo
+       set semaforo = case when m.diferencamarcador / nullif(p.quantidadetotalcombustivel, 0) < v.mediaconsumofabrica then 2 else 1 end
+      from veiculo v, pre_notafiscalsimples_marcador m
+     where p.id = p_id and v.codigo = p.veiculo and m.idnota = p.id
 $$;
 
--- Fecha o processamento da pré-nota; uma nota sem valor não é processada.
-create function fnc_processa_nota(p_id bigint, p_diferenciador int, p_sequencia int) returns void language plpgsql as $$
-begin
-    if exists (select 1 from pre_notafiscalsimples where id = p_id and coalesce(valortotal, 0) <= 0) then
-        raise exception 'Nota sem valor total: pré-nota %.', p_id;
-    end if;
-    update pre_notafiscalsimples set dtprocessamento = now() where id = p_id;
-end
+-- Fecha o processamento da pré-nota.
+create function fnc_processa_nota(p_id bigint, p_diferenciador int, p_sequencia int) returns void language sql as $$
+    update pre_notafiscalsimples set dtprocessamento = now() where id = p_id
 $$;

@@ -194,9 +194,9 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             // means the note already exists as a normal entry invoice.
                             var jaCadastrada = true;
                             if (parametrosEmpresa == 2)
-                                jaCadastrada = notaFiscalEntradaTipo.checarDuplicidadeNotaSimples(preNf.grupo, preNf.empresa, agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor, preNf.numero.Value, preNf.dtemissao);
+                                jaCadastrada = notaFiscalEntradaTipo.checarDuplicidadeNotaSimples(agenda.grupo, agenda.empresa, agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor, preNf.numero.Value, preNf.dtemissao);
                             if (parametrosEmpresa == 3)
-                                jaCadastrada = notaFiscalEntradaTipo.checarDuplicidadeNotaSimples(preNf.grupo, preNf.empresa, agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor, preNf.numero.Value);
+                                jaCadastrada = notaFiscalEntradaTipo.checarDuplicidadeNotaSimples(agenda.grupo, agenda.empresa, agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor, preNf.numero.Value);
 
                             if (!jaCadastrada)
                             {
@@ -261,7 +261,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             }
                             else
                             {
-                                tipoveiculoCentroCusto = tipoVeiculoCentroCustoRepositorio.Get(x => x.tipoveiculo == veiculo.tipoveiculo && x.empresalocado == veiculo.empresalocado && x.filiallocado == veiculo.filiallocado && veiculo.unidadelocado == veiculo.unidadelocado).FirstOrDefault();
+                                tipoveiculoCentroCusto = tipoVeiculoCentroCustoRepositorio.Get(x => x.tipoveiculo == veiculo.tipoveiculo && x.empresalocado == veiculo.empresalocado && x.filiallocado == veiculo.filiallocado && x.unidadelocado == veiculo.unidadelocado).FirstOrDefault();
 
                                 string motorista = "";
 
@@ -553,6 +553,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                     notaItemType = new Ctf_Item();
                 }
 
+                notaFiscalType = notaFiscalType.TransformaPreNotaEmNotaFiscalSimples(notaFiscalType, prenota);
                 notaFiscalType.sequencia = notaFiscalTypeRepositorio.buscaProximaSequencia(prenota);
                 // The issue date is cut to the date so that marker and odometer lookups compare by
                 // day.
@@ -637,12 +638,10 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                         foreach (var itemNfNfSimples in pre_notafiscalsimples_itemRepositorio.Get(x => x.idnota == (long)prenota.id).ToList())
                         {
 
-                            // This validation reads notaItemType, which is the previous item's
-                            // data or the initial one, not itemNfNfSimples.
-                            var lst = new planoconta_habilitado_centrocustoRepositorio(transacao.getContext()).Get(x => x.grupo == notaItemType.grupo && x.empresa == notaItemType.empresa && x.reduzido == notaItemType.reduzido && x.centrocusto == notaItemType.centrocusto).ToList();
+                            var lst = new planoconta_habilitado_centrocustoRepositorio(transacao.getContext()).Get(x => x.grupo == itemNfNfSimples.grupo && x.empresa == itemNfNfSimples.empresa && x.reduzido == itemNfNfSimples.reduzido && x.centrocusto == itemNfNfSimples.centrocusto).ToList();
                             if (lst.Count() == 0)
                             {
-                                listaMsgsErro.Add("Centro de Custo " + notaItemType.centrocusto + " não habilitado para o Reduzido ");
+                                listaMsgsErro.Add("Centro de Custo " + itemNfNfSimples.centrocusto + " não habilitado para o Reduzido ");
                             }
                             if (String.IsNullOrEmpty(itemNfNfSimples.reduzido.ToString()))
                             {
@@ -731,12 +730,11 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                     fnc_bloqueiokm_maior bloqueiaKmMaior = preNotaRepositorio.bloqueiaKmMaior(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia, notaFiscalType.marcador);
 
                     // A non-empty message means the reading exceeds the allowed mileage. The error
-                    // is inserted through transacao and then rolled back with it, so this message
-                    // may not persist.
+                    // is written outside transacao, so it stays after the rollback.
                     if (!string.IsNullOrEmpty(bloqueiaKmMaior.mensagem)
                         && !bloqueiaKmMaior.mensagem.Equals(""))
                     {
-                        erroRepositorio.insereErro(bloqueiaKmMaior.mensagem, (Convert.ToInt32(prenota.id)), 1, 99);
+                        gravarLogRetorno(transacao, bloqueiaKmMaior.mensagem, Convert.ToInt32(prenota.id));
                         transacao.Rollback();
                         transacaoxx.Rollback();
                         return;

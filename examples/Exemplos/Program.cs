@@ -1,0 +1,47 @@
+using Repositorio.DAL.Contexto;
+using Repositorio.DAL.Repositorios;
+using Repositorio.Entidades.Types.PelvivioImportaNotaFiscalSimples;
+using System;
+using System.IO;
+using System.Linq;
+
+namespace Exemplos
+{
+    /// <summary>
+    /// Chamadas das bibliotecas que nenhum programa daqui faz: mono Exemplos.exe COMANDO [ARGUMENTOS].
+    /// </summary>
+    internal static class Program
+    {
+        private static int Main(string[] args)
+        {
+            switch (args.FirstOrDefault())
+            {
+                case "importactf":
+                    ImportaCTF();
+                    return 0;
+                default:
+                    Console.WriteLine("Comandos: importactf");
+                    return 1;
+            }
+        }
+
+        /// <summary>
+        /// Copia os arquivos das agendas de CTF e cartão frota para o backup e cria o destino.
+        /// </summary>
+        private static void ImportaCTF()
+        {
+            new Repositorio.Services.PelvivioImportaNotaFiscalSimples.PelvivioImportaNotaFiscalSimples().ImportaCTF();
+            using (var transacao = new Transacao())
+            {
+                foreach (var agenda in new ediprogramacaoRepositorio(transacao.getContext()).Get(x => x.ativoinativo == 1 &&
+                             (x.tipoimportacao == (int)TipoArquivoImportacao.CTF || x.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota)).ToList())
+                {
+                    var backup = string.IsNullOrEmpty(agenda.diretoriobackup) || !Directory.Exists(agenda.diretoriobackup)
+                                     ? "-" : string.Join(", ", Directory.GetFiles(agenda.diretoriobackup).Select(Path.GetFileName));
+                    Console.WriteLine("Agenda {0}: backup [{1}], destino {2} {3}", agenda.sequencia, backup, agenda.diretoriodestino,
+                                      Directory.Exists(agenda.diretoriodestino) ? "criado" : "ausente");
+                }
+            }
+        }
+    }
+}
