@@ -49,7 +49,7 @@ namespace TaltaRix {
             Configuration configuration = ConfigurationManager.OpenExeConfiguration(this.Context.Parameters["assemblypath"]);
 
             //Remove do app.config
-            configuration.ConnectionStrings.ConnectionStrings.Remove("ConnDB");
+            configuration.ConnectionStrings.ConnectionStrings.Remove("connDB");
 
             //Adiciona para o app.config
             configuration.ConnectionStrings.ConnectionStrings.Add(connectionStringSettings);

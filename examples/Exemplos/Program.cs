@@ -2,6 +2,8 @@ using Repositorio.DAL.Contexto;
 using Repositorio.DAL.Repositorios;
 using Repositorio.Entidades.Types.PelvivioImportaNotaFiscalSimples;
 using System;
+using System.Configuration;
+using TaltaRix;
 using System.IO;
 using System.Linq;
 
@@ -19,10 +21,26 @@ namespace Exemplos
                 case "importactf":
                     ImportaCTF();
                     return 0;
+                case "configuracao":
+                    Configuracao(args[1], args[2]);
+                    return 0;
                 default:
-                    Console.WriteLine("Comandos: importactf");
+                    Console.WriteLine("Comandos: importactf | configuracao CHAVE VALOR");
                     return 1;
             }
+        }
+
+        /// <summary>
+        /// Grava a chave no appSettings e como connection string do .config deste programa e lê as duas.
+        /// </summary>
+        private static void Configuracao(string pChave, string pValor)
+        {
+            ProjectInstaller.GravarConfiguracao(pChave, pValor, ProjectInstaller.enuSecao.AppSettings);
+            ProjectInstaller.GravarConfiguracao(pChave, pValor, ProjectInstaller.enuSecao.ConnectionString);
+            ConfigurationManager.RefreshSection("appSettings");
+            ConfigurationManager.RefreshSection("connectionStrings");
+            Console.WriteLine("appSettings[{0}] = {1}", pChave, ProjectInstaller.LerConfiguracao(pChave, ProjectInstaller.enuSecao.AppSettings));
+            Console.WriteLine("connectionStrings[{0}] = {1}", pChave, ProjectInstaller.LerConfiguracao(pChave, ProjectInstaller.enuSecao.ConnectionString));
         }
 
         /// <summary>
