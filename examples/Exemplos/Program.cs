@@ -1,6 +1,7 @@
 using Repositorio.DAL.Contexto;
 using Repositorio.DAL.Repositorios;
 using Repositorio.Entidades.Types.PelvivioImportaNotaFiscalSimples;
+using Repositorio.Services.DratevioIWS.Authenticator;
 using System;
 using System.Configuration;
 using TaltaRix;
@@ -24,8 +25,15 @@ namespace Exemplos
                 case "configuracao":
                     Configuracao(args[1], args[2]);
                     return 0;
+                case "login":
+                    Console.WriteLine("login: " + new Authenticator().login(args[1], args[2]));
+                    return 0;
+                case "token":
+                    var token = new Authenticator().validaToken(args[1], int.Parse(args[2]));
+                    Console.WriteLine("valido: {0}, grupo: {1}, empresa: {2}, filial: {3}", token.valido, token.grupo, token.empresa, token.filial);
+                    return 0;
                 default:
-                    Console.WriteLine("Comandos: importactf | configuracao CHAVE VALOR");
+                    Console.WriteLine("Comandos: importactf | configuracao CHAVE VALOR | login USUARIO SENHA | token TOKEN TIPO");
                     return 1;
             }
         }
