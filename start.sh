@@ -8,6 +8,7 @@ source db/postgres.sh
 inicia_postgres
 cria_banco repositorio
 dotnet build Repositorio.sln -nologo -v q
+inicia_servidores
 
 SERVICO="$(pwd)/.servico"
 export MONO_EVENTLOG_TYPE="local:$(pwd)/.eventlog"
@@ -27,3 +28,5 @@ echo "Serviço TaltaRix iniciado (pid $(cat "$SERVICO/TaltaRix.lock"))."
 echo "Arquivo de trava:  $SERVICO/TaltaRix.lock"
 echo "Log de eventos:    $(pwd)/.eventlog/TaltaRix"
 echo "Para parar:        kill -TERM \$(cat $SERVICO/TaltaRix.lock)"
+echo "Servidores substitutos (licenças, banco, PEF) em http://127.0.0.1:55480/ (pid $(cat "$SERVICO/Servidores.pid"));"
+echo "para parar:        kill \$(cat $SERVICO/Servidores.pid)"

@@ -7,4 +7,6 @@ source db/postgres.sh
 inicia_postgres
 cria_banco repositorio_teste recriar
 dotnet build Repositorio.sln -nologo -v q
+[ -f .servico/Servidores.pid ] && kill -0 "$(cat .servico/Servidores.pid)" 2>/dev/null || trap 'kill "$(cat .servico/Servidores.pid)" 2>/dev/null || true' EXIT
+inicia_servidores
 dotnet test tests/Repositorio.Tests.csproj --no-build -nologo

@@ -33,3 +33,15 @@ cria_banco() {
         psql_local -d "$1" -U repositorio -f db/schema.sql >/dev/null
     fi
 }
+
+# Servidores substitutos (stubs/Servidores): licenças, API do banco e PEF, na porta 55480.
+inicia_servidores() {
+    if [ -f .servico/Servidores.pid ] && kill -0 "$(cat .servico/Servidores.pid)" 2>/dev/null; then return; fi
+    mkdir -p .servico
+    mono stubs/Servidores/bin/Debug/net48/Servidores.exe 55480 > .servico/Servidores.log 2>&1 &
+    echo $! > .servico/Servidores.pid
+    for _ in $(seq 1 50); do
+        grep -q "Servidores substitutos" .servico/Servidores.log && return
+        sleep 0.2
+    done
+}

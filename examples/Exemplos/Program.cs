@@ -1,6 +1,9 @@
 using Repositorio.DAL.Contexto;
 using Repositorio.DAL.Repositorios;
 using Repositorio.Entidades.Types.PelvivioImportaNotaFiscalSimples;
+using Repositorio.Services.DratevioIWS;
+using Repositorio.Services.DratevioIWS.ApiFinanceiro;
+using Repositorio.Services.DratevioIWS.ApiFinanceiro.Cobranca.BancoBrasil;
 using Repositorio.Services.DratevioIWS.Authenticator;
 using System;
 using System.Configuration;
@@ -32,8 +35,14 @@ namespace Exemplos
                     var token = new Authenticator().validaToken(args[1], int.Parse(args[2]));
                     Console.WriteLine("valido: {0}, grupo: {1}, empresa: {2}, filial: {3}", token.valido, token.grupo, token.empresa, token.filial);
                     return 0;
+                case "fatura":
+                    RegistraFatura(args.Skip(1).Select(int.Parse).ToArray());
+                    return 0;
+                case "boleto":
+                    EnviaBoleto(args.Skip(1).Select(int.Parse).ToArray());
+                    return 0;
                 default:
-                    Console.WriteLine("Comandos: importactf | configuracao CHAVE VALOR | login USUARIO SENHA | token TOKEN TIPO");
+                    Console.WriteLine("Comandos: importactf | configuracao CHAVE VALOR | login USUARIO SENHA | token TOKEN TIPO | fatura|boleto G E F U SEQUENCIA");
                     return 1;
             }
         }
@@ -49,6 +58,31 @@ namespace Exemplos
             ConfigurationManager.RefreshSection("connectionStrings");
             Console.WriteLine("appSettings[{0}] = {1}", pChave, ProjectInstaller.LerConfiguracao(pChave, ProjectInstaller.enuSecao.AppSettings));
             Console.WriteLine("connectionStrings[{0}] = {1}", pChave, ProjectInstaller.LerConfiguracao(pChave, ProjectInstaller.enuSecao.ConnectionString));
+        }
+
+        /// <summary>
+        /// RegistraFaturaNoBanco das duas classes para a fatura (grupo, empresa, filial, unidade, sequência).
+        /// </summary>
+        private static void RegistraFatura(int[] pChave)
+        {
+            var api = new ApiFinanceiro1(null, "DratevioIWS", "DratevioIWS").RegistraFaturaNoBanco(pChave[0], pChave[1], pChave[2], pChave[3], pChave[4]).Result;
+            Console.WriteLine("ApiFinanceiro1: erro {0}, mensagem: {1}", api.erro, api.mensagem);
+            var cobranca = new Cobranca1(null, "DratevioIWS", "DratevioIWS").RegistraFaturaNoBanco(pChave[0], pChave[1], pChave[2], pChave[3], pChave[4]).Result;
+            Console.WriteLine("Cobranca1: erro {0}, mensagem: {1}", cobranca.erro, cobranca.mensagem);
+        }
+
+        /// <summary>
+        /// O envio do boleto que vem depois da licença: Transmissao.EnviaBoleto da fatura e da sua conta cedente.
+        /// </summary>
+        private static void EnviaBoleto(int[] pChave)
+        {
+            using (var transacao = new Transacao())
+            {
+                var fatura = new faturaRepositorio(transacao.getContext()).BuscarFaturaByPK(pChave[0], pChave[1], pChave[2], pChave[3], pChave[4]);
+                var cedente = new banco_conta_cedenteRepositorio(transacao.getContext()).BuscarContaCedente(fatura.grupo, fatura.empresa, fatura.banco.Value, fatura.agencia, fatura.conta, fatura.codigocedente, fatura.modalidadecobranca);
+                var retorno = new Transmissao().EnviaBoleto(transacao, fatura, cedente).Result;
+                Console.WriteLine("EnviaBoleto: erro {0}, mensagem: {1}", retorno.erro, retorno.mensagem);
+            }
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Configuration;
 using System.Configuration.Install;
 using System.IO;
 using System.Linq;
@@ -48,17 +47,37 @@ namespace Repositorio.Tests.TaltaRix
             Assert.Equal(new[] { "connDB Application Name=TaltaRix;EntityAdminDatabase=repositorio;Database=repositorio;Host=127.0.0.1;Port=55432;Username=repositorio;CommandTimeout=480;ConnectionIdleLifetime=5;ConnectionPruningInterval=5;" }, semSenha);
         }
 
+        /// <summary>
+        /// Lê a configuração num domínio novo, que carrega o .config de novo, como um programa que
+        /// inicia depois da gravação.
+        /// </summary>
+        public class Leitor : MarshalByRefObject
+        {
+            public string Ler(string pChave, ProjectInstaller.enuSecao pSecao)
+            {
+                return ProjectInstaller.LerConfiguracao(pChave, pSecao);
+            }
+        }
+
         [Fact]
         public void GravarELerConfiguracaoNasDuasSecoes()
         {
-            ProjectInstaller.GravarConfiguracao("ChaveTeste", "valor 1", ProjectInstaller.enuSecao.AppSettings);
-            ProjectInstaller.GravarConfiguracao("ConexaoTeste", "Host=teste", ProjectInstaller.enuSecao.ConnectionString);
-            ConfigurationManager.RefreshSection("appSettings");
-            ConfigurationManager.RefreshSection("connectionStrings");
+            var valor = Guid.NewGuid().ToString("N");
+            ProjectInstaller.GravarConfiguracao("ChaveTeste", valor, ProjectInstaller.enuSecao.AppSettings);
+            ProjectInstaller.GravarConfiguracao("ConexaoTeste", "Host=" + valor, ProjectInstaller.enuSecao.ConnectionString);
 
-            Assert.Equal("valor 1", ProjectInstaller.LerConfiguracao("ChaveTeste", ProjectInstaller.enuSecao.AppSettings));
-            Assert.Equal("Host=teste", ProjectInstaller.LerConfiguracao("ConexaoTeste", ProjectInstaller.enuSecao.ConnectionString));
-            Assert.Throws<NullReferenceException>(() => ProjectInstaller.LerConfiguracao("ChaveQueNaoExiste", ProjectInstaller.enuSecao.AppSettings));
+            var dominio = AppDomain.CreateDomain("leitura", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var leitor = (Leitor)dominio.CreateInstanceAndUnwrap(typeof(Leitor).Assembly.FullName, typeof(Leitor).FullName);
+                Assert.Equal(valor, leitor.Ler("ChaveTeste", ProjectInstaller.enuSecao.AppSettings));
+                Assert.Equal("Host=" + valor, leitor.Ler("ConexaoTeste", ProjectInstaller.enuSecao.ConnectionString));
+                Assert.Throws<NullReferenceException>(() => leitor.Ler("ChaveQueNaoExiste", ProjectInstaller.enuSecao.AppSettings));
+            }
+            finally
+            {
+                AppDomain.Unload(dominio);
+            }
         }
     }
 }

@@ -35,6 +35,17 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
 
         #endregion Variáveis de Classe
 
+        public Cobranca1(Repositorio.Services.Maintenance.DratevioIWS pParametroSistema, string pEventoWindowsLog, string pEventoWindowsFonte)
+        {
+            EventoWindowsLog = pEventoWindowsLog;
+            EventoWindowsFonte = pEventoWindowsFonte;
+
+            if (pParametroSistema == null) { ParametroSistema = new Repositorio.Services.Maintenance.DratevioIWS(EventoWindowsLog, EventoWindowsFonte); }
+            else { ParametroSistema = pParametroSistema; }
+
+            log = new LogIncluir(enuCodigoServico.DratevioIWS, EventoWindowsLog, EventoWindowsFonte, null, true, ParametroSistema.logDebug, ParametroSistema.logError, ParametroSistema.logWarning, ParametroSistema.logSQL);
+        }
+
         /// <summary>
         /// Registers one invoice as a bank payment slip. The checks run in order: invoice found,
         /// bank set, bank supported, licence valid, account found, agreement size. Each failure
@@ -160,7 +171,7 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
     /// </summary>
     public class ComunicacaoBanco
     {
-        private LogIncluir log = null;
+        private LogIncluir log = new LogIncluir(enuCodigoServico.DratevioIWS, "DratevioIWS", "DratevioIWS", null, true, false, true, false, false);
 
         /// <summary>
         /// Transmite uma requisição via POST a API do Banco Brasil com os dados e URL informada.
