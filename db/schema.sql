@@ -409,3 +409,79 @@ $$;
 create function fnc_processa_nota(p_id bigint, p_diferenciador int, p_sequencia int) returns void language sql as $$
     update pre_notafiscalsimples set dtprocessamento = now() where id = p_id
 $$;
+
+-- Geração do manifesto de carga a partir da coleta do pedido de geração automática -----------
+-- Com numero "0" (agrupador 1) o manifesto ganha o próximo número da série 1; senão usa o
+-- diferenciador, a série e o número dados. Coleta a afretar gera também o afretamento, e o vale
+-- pedágio é buscado quando ela tem trajeto e administradora. Uma recusa volta com erro e
+-- mensagem, e o pedido fica com situacao 2; gerado, com situacao 1.
+create function fnc_gerar_manifesto_apartir_coleta(p_grupo text, p_empresa text, p_filial text, p_unidade text, p_diferenciadornumero text,
+                                                   p_serie text, p_numero text, p_filialcoleta text, p_unidadecoleta text, p_usuario text,
+                                                   p_sequencia text)
+returns table (erro boolean, mensagem text, exceptioncontext text, mensagemadvertencia text, mensagemerro text,
+               mensagemadvertenciaafretamento text, mensagemerroafretamento text, buscarpedagioadministradora boolean,
+               categoriaveiculoadministradora int, grupo int, empresa int, filial int, unidade int, diferenciadornumero int, serie int, numero int)
+language plpgsql as $$
+#variable_conflict use_column
+declare
+    r gerardocumentoautomatico;
+    c coleta;
+    v_recusa text;
+    v_diferenciador int := p_diferenciadornumero::int;
+    v_serie int := p_serie::int;
+    v_numero int := p_numero::int;
+    v_contexto text;
+begin
+    select * into r from gerardocumentoautomatico g where g.sequencia = p_sequencia::int;
+    select * into c from coleta k
+     where k.grupo = p_grupo::int and k.empresa = p_empresa::int and k.filial = p_filialcoleta::int and k.unidade = p_unidadecoleta::int and k.numero = r.coleta;
+    if r.sequencia is null then
+        v_recusa := 'Pedido de geração automática ' || p_sequencia || ' não encontrado.';
+    elsif c.numero is null then
+        v_recusa := 'Coleta ' || coalesce(r.coleta::text, '(não informada)') || ' não encontrada.';
+    elsif c.veiculo is null then
+        v_recusa := 'Coleta ' || c.numero || ' sem veículo.';
+    elsif v_numero = 0 then
+        v_diferenciador := 1;
+        v_serie := 1;
+        select coalesce(max(m.numero), 0) + 1 into v_numero from manifesto m
+         where m.grupo = p_grupo::int and m.empresa = p_empresa::int and m.filial = p_filial::int and m.unidade = p_unidade::int
+           and m.diferenciadornumero = 1 and m.serie = 1;
+    elsif exists (select 1 from manifesto m where m.grupo = p_grupo::int and m.empresa = p_empresa::int and m.filial = p_filial::int
+                     and m.unidade = p_unidade::int and m.diferenciadornumero = v_diferenciador and m.serie = v_serie and m.numero = v_numero) then
+        v_recusa := 'Manifesto ' || v_numero || ' já existe.';
+    end if;
+
+    if v_recusa is not null then
+        update gerardocumentoautomatico set situacao = 2 where sequencia = p_sequencia::int;
+        return query select true, v_recusa, null::text, null::text, null::text, null::text, null::text, false, 0, 0, 0, 0, 0, 0, 0, 0;
+        return;
+    end if;
+
+    insert into manifesto (grupo, empresa, filial, unidade, diferenciadornumero, serie, numero, veiculo, motorista, dtemissao, trajeto,
+                           codigoadministradorapef, filialcoleta, unidadecoleta, numerocoleta,
+                           filialafretamento, unidadeafretamento, diferenciadornumeroafretamento, numeroafretamento)
+    values (p_grupo::int, p_empresa::int, p_filial::int, p_unidade::int, v_diferenciador, v_serie, v_numero, c.veiculo, c.motorista, now(), c.trajeto,
+            c.codigoadministradorapef, c.filial, c.unidade, c.numero,
+            case when c.afretar = 1 then p_filial::int end, case when c.afretar = 1 then p_unidade::int end,
+            case when c.afretar = 1 then v_diferenciador end, case when c.afretar = 1 then v_numero end);
+    if c.afretar = 1 then
+        insert into afretamento (grupo, empresa, filial, unidade, diferenciadornumero, numero, veiculo)
+        values (p_grupo::int, p_empresa::int, p_filial::int, p_unidade::int, v_diferenciador, v_numero, c.veiculo);
+    end if;
+    update gerardocumentoautomatico set situacao = 1 where sequencia = p_sequencia::int;
+
+    return query select false, null::text, null::text,
+        case when c.motorista is null then 'Coleta ' || c.numero || ' sem motorista.' end,
+        null::text,
+        case when c.afretar = 1 and (c.trajeto is null or c.codigoadministradorapef is null)
+             then 'Afretamento sem trajeto ou administradora: o vale pedágio não será buscado.' end,
+        null::text,
+        c.afretar = 1 and c.trajeto is not null and c.codigoadministradorapef is not null,
+        coalesce(c.categoriaveiculo, 0), p_grupo::int, p_empresa::int, p_filial::int, p_unidade::int, v_diferenciador, v_serie, v_numero;
+exception when others then
+    get stacked diagnostics v_contexto = pg_exception_context;
+    update gerardocumentoautomatico set situacao = 2 where sequencia = p_sequencia::int;
+    return query select true, sqlerrm, v_contexto, null::text, null::text, null::text, null::text, false, 0, 0, 0, 0, 0, 0, 0, 0;
+end
+$$;

@@ -1,5 +1,6 @@
 using Repositorio.DAL.Contexto;
 using Repositorio.DAL.Repositorios;
+using Repositorio.Entidades.Repositorios;
 using Repositorio.Entidades.Types.PelvivioImportaNotaFiscalSimples;
 using Repositorio.Services.DratevioIWS;
 using Repositorio.Services.DratevioIWS.ApiFinanceiro;
@@ -41,8 +42,11 @@ namespace Exemplos
                 case "boleto":
                     EnviaBoleto(args.Skip(1).Select(int.Parse).ToArray());
                     return 0;
+                case "manifestos":
+                    GerarManifestos();
+                    return 0;
                 default:
-                    Console.WriteLine("Comandos: importactf | configuracao CHAVE VALOR | login USUARIO SENHA | token TOKEN TIPO | fatura|boleto G E F U SEQUENCIA");
+                    Console.WriteLine("Comandos: importactf | configuracao CHAVE VALOR | login USUARIO SENHA | token TOKEN TIPO | fatura|boleto G E F U SEQUENCIA | manifestos");
                     return 1;
             }
         }
@@ -82,6 +86,36 @@ namespace Exemplos
                 var cedente = new banco_conta_cedenteRepositorio(transacao.getContext()).BuscarContaCedente(fatura.grupo, fatura.empresa, fatura.banco.Value, fatura.agencia, fatura.conta, fatura.codigocedente, fatura.modalidadecobranca);
                 var retorno = new Transmissao().EnviaBoleto(transacao, fatura, cedente).Result;
                 Console.WriteLine("EnviaBoleto: erro {0}, mensagem: {1}", retorno.erro, retorno.mensagem);
+            }
+        }
+
+        /// <summary>
+        /// Gera os manifestos dos pedidos pendentes e mostra, por pedido, a situação e o log; depois os
+        /// afretamentos com o valor do vale pedágio.
+        /// </summary>
+        private static void GerarManifestos()
+        {
+            int[] pendentes;
+            using (var transacao = new Transacao())
+            {
+                pendentes = new gerardocumentoautomaticoRepositorio(transacao.getContext()).Get(x => x.situacao == 0).Select(x => x.sequencia).ToArray();
+            }
+            Console.WriteLine("Pedidos rodados: " + new Repositorio.Services.GerarDocumentoAutomatico.GerarDocumentoAutomatico().GerarManifestosPendentes());
+            using (var transacao = new Transacao())
+            {
+                foreach (var sequencia in pendentes)
+                {
+                    Console.WriteLine("Pedido {0}: situacao {1}", sequencia, new gerardocumentoautomaticoRepositorio(transacao.getContext()).Find(sequencia).situacao);
+                    foreach (var linha in transacao.getContext().Set<gerardocumentoautomatico_log>().Where(x => x.sequencia == sequencia).OrderBy(x => x.id).ToList())
+                    {
+                        Console.WriteLine("  log severidade {0}: {1}", linha.severidade, linha.mensagem);
+                    }
+                }
+                foreach (var afretamento in new afretamentoRepositorio(transacao.getContext()).Get(x => true).ToList())
+                {
+                    Console.WriteLine("Afretamento {0}/{1}/{2}/{3}/{4}/{5}: vale pedágio {6}", afretamento.grupo, afretamento.empresa, afretamento.filial,
+                                      afretamento.unidade, afretamento.diferenciadornumero, afretamento.numero, afretamento.valorvalepedagio);
+                }
             }
         }
 

@@ -272,11 +272,11 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                         string msg = string.Format("Ocorreu um erro ao buscar o valor do vale pedágio, sequencia geração automatica: {0}, código administradora: {1}, mensagem: {2}.",
                                                                                         gerardocaut.sequencia, _rtn.CodigoMensagemAdministradora, _rtn.MensagemCompleta);
                                                         plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23,
-                                                                        _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial, _manifestofindfirst.empresa,
+                                                                        _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial, _manifestofindfirst.unidade,
                                                                         _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, _manifestofindfirst.numero, null, null, null, gerardocaut.sequencia, null, null, null);
                                                         plog.GravarLogDocumentoAutomatico(2, ParametroSistema.CodigoServico, gerardocaut.sequencia, enuRotinaEmissaoAutomatica.GerarManifesto, this.ToString() + ".GerarManifestoApartirColeta",
                                                                       msg, gerardocaut.usuariocodigoemissor, 23, _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial,
-                                                                      _manifestofindfirst.empresa, _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, (long?)_manifestofindfirst.numero, null, null);
+                                                                      _manifestofindfirst.unidade, _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, (long?)_manifestofindfirst.numero, null, null);
                                                     }
                                                 }
                                             }
@@ -286,11 +286,11 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                 // keys go only in the log call arguments below.
                                                 string msg = string.Format("Não foi possível encontrar o afretamento do manifesto ao buscar o valor do vale pedágio.");
                                                 plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23,
-                                                                _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial, _manifestofindfirst.empresa,
+                                                                _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial, _manifestofindfirst.unidade,
                                                                 _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, _manifestofindfirst.numero, null, null, null, gerardocaut.sequencia, null, null, null);
                                                 plog.GravarLogDocumentoAutomatico(2, ParametroSistema.CodigoServico, gerardocaut.sequencia, enuRotinaEmissaoAutomatica.GerarManifesto, this.ToString() + ".GerarManifestoApartirColeta",
                                                               msg, gerardocaut.usuariocodigoemissor, 23, _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial,
-                                                              _manifestofindfirst.empresa, _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, (long?)_manifestofindfirst.numero, null, null);
+                                                              _manifestofindfirst.unidade, _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, (long?)_manifestofindfirst.numero, null, null);
                                             }
                                         }
                                     }

@@ -19,6 +19,12 @@ namespace Repositorio.DAL.Contexto
     public class Contexto : DbContext
     {
         /// <summary>
+        /// Lida uma vez: depois do cliente SOAP (System.Web.Services), o Mono passa a ler outra
+        /// configuração num domínio que não é o principal.
+        /// </summary>
+        private static readonly string conexao = ConfigurationManager.ConnectionStrings["connDB"].ConnectionString;
+
+        /// <summary>
         /// Recebe o texto do SQL que a camada de dados executa à mão.
         /// </summary>
         public Action<string> ProcedureLog { get; set; }
@@ -27,7 +33,7 @@ namespace Repositorio.DAL.Contexto
         {
             if (!optionsBuilder.IsConfigured)
             {
-                optionsBuilder.UseNpgsql(ConfigurationManager.ConnectionStrings["connDB"].ConnectionString);
+                optionsBuilder.UseNpgsql(conexao);
             }
         }
 
