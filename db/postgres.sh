@@ -1,5 +1,6 @@
-# Funções do PostgreSQL local (porta 55432, pasta .pg do checkout), usadas por test.sh e start.sh.
-PG_DIR="$(pwd)/.pg"
+# Funções do PostgreSQL local (porta 55432, pasta /tmp/repositorio-pg, fora do checkout para que o
+# usuário postgres a alcance), usadas por test.sh e start.sh.
+PG_DIR=/tmp/repositorio-pg
 PG_PORTA=55432
 
 como_postgres() {
