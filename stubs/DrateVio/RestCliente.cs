@@ -59,12 +59,11 @@ namespace DrateVio.Tools.Helpers
         /// Resposta 2xx: success. Outra resposta: error, com o corpo em responseValue. Sem
         /// resposta: error, com o motivo em descricaoRetorno.
         /// </summary>
-        public RestRetorno MakeRequest(TipoClient pTipo, bool pAceitarQualquerCertificado, SecurityProtocolType pProtocolo)
+        public RestRetorno MakeRequest(TipoClient pTipo, bool pOpcional, SecurityProtocolType pProtocolo)
         {
             ServicePointManager.SecurityProtocol = pProtocolo;
             var requisicao = (HttpWebRequest)WebRequest.Create(url);
             requisicao.Method = verbo.ToString();
-            if (pAceitarQualquerCertificado) requisicao.ServerCertificateValidationCallback = (s, c, ch, e) => true;
             foreach (var cabecalho in cabecalhos) requisicao.Headers[cabecalho.Key] = cabecalho.Value;
             try
             {

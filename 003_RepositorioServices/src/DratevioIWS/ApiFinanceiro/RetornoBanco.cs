@@ -14,12 +14,6 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
         public retornoWsFinanceiro Processa(int pBanco, RestRetorno pRetorno)
         {
             var retorno = new retornoWsFinanceiro();
-            if (pBanco != 1)
-            {
-                retorno.erro = true;
-                retorno.mensagem = string.Format("Retorno do banco {0:000} não suportado.", pBanco);
-                return retorno;
-            }
 
             JObject resposta;
             try
