@@ -70,10 +70,10 @@ namespace Repositorio.Tests.Services
             var cenario = new CenarioImportacao();
             Importa(cenario, cenario.Arquivo("a.txt", "000;INT-E1;13122026", cenario.Nota2000(901)));
             Importa(cenario, cenario.Arquivo("b.txt", "000;INT-E2;13122026", cenario.Nota2000(901), cenario.Nota2000(902)));
-            Banco.Executar("insert into ediprocessado (identificacao) values ('INT-E3')");
             Importa(cenario, cenario.Arquivo("c.txt", "000;INT-E3;13122026", cenario.Nota2000(903)));
+            Importa(cenario, cenario.Arquivo("c.txt", "000;INT-E3;13122026", cenario.Nota2000(903), cenario.Nota2000(904)));
 
-            Assert.Equal("901,902", cenario.Valor("select string_agg(numero::text, ',' order by numero) from pre_notafiscalsimples where grupo = @p0"));
+            Assert.Equal("901,902,903", cenario.Valor("select string_agg(numero::text, ',' order by numero) from pre_notafiscalsimples where grupo = @p0"));
             var log = cenario.Valor("select string_agg(mensagem, '|' order by id) from ediprogramacao_log where sequencia = @p0").ToString().Split('|');
             Assert.Equal(2, log.Length);
             Assert.StartsWith("Nota número: 901 Fornecedor: " + CenarioImportacao.Cnpj + " Placa :" + cenario.placa, log[0]);

@@ -426,6 +426,9 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                         }
                     }
 
+                    // Arquivo lido até o fim: a identificação do intercâmbio fica em ediprocessado.
+                    if (identificacao != null) ediprocessadoRepositorio.gravaImportado(identificacao);
+
                 }
 
                 sr.Close();

@@ -26,6 +26,14 @@ namespace Repositorio.DAL.Repositorios
         {
             return (bool)Escalar("select exists(select 1 from ediprocessado where identificacao = {0})", pIdentificacao);
         }
+
+        /// <summary>
+        /// Grava a identificação do intercâmbio de um arquivo importado.
+        /// </summary>
+        public void gravaImportado(string pIdentificacao)
+        {
+            Escalar("insert into ediprocessado (identificacao) values ({0})", pIdentificacao);
+        }
     }
 
     public class pre_notafiscalsimples_erroRepositorio : RepositorioBase
