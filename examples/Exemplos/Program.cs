@@ -1,5 +1,6 @@
 using Repositorio.DAL.Contexto;
 using Repositorio.DAL.Repositorios;
+using Repositorio.Entidades.DratevioIWS.PelvivioImportacao.ImportacaoPreFatura.Belnenor;
 using Repositorio.Entidades.Repositorios;
 using Repositorio.Entidades.Types.PelvivioImportaNotaFiscalSimples;
 using Repositorio.Services.DratevioIWS;
@@ -7,6 +8,7 @@ using Repositorio.Services.DratevioIWS.ApiFinanceiro;
 using Repositorio.Services.DratevioIWS.ApiFinanceiro.Cobranca.BancoBrasil;
 using Repositorio.Services.DratevioIWS.Authenticator;
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using TaltaRix;
 using System.IO;
@@ -45,8 +47,11 @@ namespace Exemplos
                 case "manifestos":
                     GerarManifestos();
                     return 0;
+                case "prefatura":
+                    MostraPreFatura(args[1]);
+                    return 0;
                 default:
-                    Console.WriteLine("Comandos: importactf | configuracao CHAVE VALOR | login USUARIO SENHA | token TOKEN TIPO | fatura|boleto G E F U SEQUENCIA | manifestos");
+                    Console.WriteLine("Comandos: importactf | configuracao CHAVE VALOR | login USUARIO SENHA | token TOKEN TIPO | fatura|boleto G E F U SEQUENCIA | manifestos | prefatura ARQUIVO");
                     return 1;
             }
         }
@@ -116,6 +121,20 @@ namespace Exemplos
                     Console.WriteLine("Afretamento {0}/{1}/{2}/{3}/{4}/{5}: vale pedágio {6}", afretamento.grupo, afretamento.empresa, afretamento.filial,
                                       afretamento.unidade, afretamento.diferenciadornumero, afretamento.numero, afretamento.valorvalepedagio);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Lê o XML da pré-fatura por PreFatura.Deserialize e mostra o cabeçalho e cada item.
+        /// </summary>
+        private static void MostraPreFatura(string pArquivo)
+        {
+            var preFatura = PreFatura.Deserialize(File.ReadAllText(pArquivo));
+            Console.WriteLine("Pré-fatura {0} de {1:dd/MM/yyyy}, transportadora {2}", preFatura.NumeroPreFatura, preFatura.DataPreFatura, preFatura.CodTranspMatriz);
+            foreach (var item in preFatura.Itens ?? new List<PreFatura.Item>())
+            {
+                Console.WriteLine("  Documento {0}: frete {1}, referenciados: {2}", item.NumeroDocFiscal, item.Transporte?.ValorFrete,
+                                  string.Join(", ", (item.DocFiscalRef ?? new List<PreFatura.DocFiscalRef>()).Select(x => x.Numero + " " + x.ChaveNFeCTe)));
             }
         }
 
