@@ -1,8 +1,8 @@
 // Substituto local (127.0.0.1, porta da linha de comando) dos servidores que não se pode ter aqui:
 // - o servidor de licenças, que sempre recusa: GET /licenca;
 // - o endpoint de token do banco: POST /oauth/token com client credentials (Basic) dá um token novo;
-// - o registro de boletos do banco: POST /producao/boletos (cabeçalho gw-dev-app-key) e
-//   POST /homologacao/boletos (cabeçalho gw-app-key), só com um token emitido aqui;
+// - o registro de boletos do banco: POST /producao/boletos (cabeçalho gw-app-key) e
+//   POST /homologacao/boletos (cabeçalho gw-dev-app-key), só com um token emitido aqui;
 // - o web service PEF (SOAP): BuscarValorValePedagio em /DrateVio/EDIWS/PEF.asmx, com os valores
 //   de pedagio.txt.
 // Uso: mono Servidores.exe PORTA
@@ -68,7 +68,7 @@ namespace Servidores
             }
             else if ((caminho == "/producao/boletos" || caminho == "/homologacao/boletos") && pRequisicao.HttpMethod == "POST")
             {
-                RegistraBoleto(pRequisicao, pResposta, corpo, caminho == "/producao/boletos" ? "gw-dev-app-key" : "gw-app-key");
+                RegistraBoleto(pRequisicao, pResposta, corpo, caminho == "/producao/boletos" ? "gw-app-key" : "gw-dev-app-key");
             }
             else if (caminho == "/DrateVio/EDIWS/PEF.asmx" && pRequisicao.HttpMethod == "POST")
             {

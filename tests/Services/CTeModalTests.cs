@@ -54,5 +54,17 @@ namespace Repositorio.Tests.Services
             Assert.Equal(multimodalIndNegociavel.Item0, multimodal.indNegociavel);
             Assert.Null(multimodal.seg);
         }
+
+        [Fact]
+        public void MultiModalSemIndicadorDeNegociavelERecusado()
+        {
+            var linha = Linha();
+            linha.negociavel = null;
+            var modais = new XmlMultiModal();
+
+            Assert.Null(modais.RetornaMultiModal(linha));
+            Assert.Equal("Indicador de negociável do multimodal não informado.", Assert.Single(modais.Mensagens).Message);
+            Assert.Equal("Filial 1, Unidade 2, Nro. CT-e 345", modais.Mensagens[0].Complement);
+        }
     }
 }

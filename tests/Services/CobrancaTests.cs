@@ -78,7 +78,7 @@ namespace Repositorio.Tests.Services
             var trocado = EnviaBoleto(1);
             Banco.Executar("update integracao.tipointegracao set urlwebserviceproducao = 'http://127.0.0.1:55480/producao' where id = 60");
             Assert.True(trocado.erro);
-            Assert.Contains("cabeçalho gw-app-key ausente", trocado.mensagem);
+            Assert.Contains("cabeçalho gw-dev-app-key ausente", trocado.mensagem);
         }
 
         [Fact]

@@ -54,13 +54,16 @@ namespace Repositorio.Tests.Services
         }
 
         [Fact]
-        public void FornecedorNaoCadastradoEProdutoSemMapeamentoGravamErrosDaNota()
+        public void FornecedorVeiculoEProdutoSemCadastroGravamErrosSoDaNota()
         {
             var cenario = new CenarioImportacao();
-            Importa(cenario, cenario.Arquivo("ctf.txt", "000;INT-D1;13122026", cenario.Nota2000(801, "99888777000166", 7)));
+            var semVeiculo = "X" + cenario.grupo.ToString("000000");
+            Importa(cenario, cenario.Arquivo("ctf.txt", "000;INT-D1;13122026", cenario.Nota2000(801, "99888777000166", 7),
+                                             cenario.Nota2000(802).Replace(cenario.placa, semVeiculo), cenario.Nota2000(803)));
 
-            Assert.Equal(3, cenario.Valor("select status from pre_notafiscalsimples where grupo = @p0"));
-            Assert.Equal("Fornecedor: 99888777000166 não cadastrado |Produto padrão da importação não informado",
+            // O erro de uma nota não passa para as notas seguintes do arquivo.
+            Assert.Equal("801:3,802:3,803:1", cenario.Valor("select string_agg(numero || ':' || status, ',' order by numero) from pre_notafiscalsimples where grupo = @p0"));
+            Assert.Equal("Fornecedor: 99888777000166 não cadastrado |Produto padrão da importação não informado|Veículo: " + semVeiculo + " não cadastrado ",
                          cenario.Valor("select string_agg(e.mensagem, '|' order by e.id) from pre_notafiscalsimples_erro e join pre_notafiscalsimples p on p.id = e.idnota where p.grupo = @p0"));
         }
 
@@ -72,13 +75,17 @@ namespace Repositorio.Tests.Services
             Importa(cenario, cenario.Arquivo("b.txt", "000;INT-E2;13122026", cenario.Nota2000(901), cenario.Nota2000(902)));
             Importa(cenario, cenario.Arquivo("c.txt", "000;INT-E3;13122026", cenario.Nota2000(903)));
             Importa(cenario, cenario.Arquivo("c.txt", "000;INT-E3;13122026", cenario.Nota2000(903), cenario.Nota2000(904)));
+            // Um código EDI sem layout: o arquivo não é lido, e o erro fica no log.
+            cenario.Valor("update ediprogramacao set codigoedi = 3000 where sequencia = @p0");
+            Importa(cenario, cenario.Arquivo("d.txt", "000;INT-E4;13122026", cenario.Nota2000(905)));
 
             Assert.Equal("901,902,903", cenario.Valor("select string_agg(numero::text, ',' order by numero) from pre_notafiscalsimples where grupo = @p0"));
             var log = cenario.Valor("select string_agg(mensagem, '|' order by id) from ediprogramacao_log where sequencia = @p0").ToString().Split('|');
-            Assert.Equal(2, log.Length);
+            Assert.Equal(3, log.Length);
             Assert.StartsWith("Nota número: 901 Fornecedor: " + CenarioImportacao.Cnpj + " Placa :" + cenario.placa, log[0]);
             Assert.EndsWith(" já importada", log[0]);
             Assert.Equal("Arquivo: c.txt já importado", log[1]);
+            Assert.StartsWith("Arquivo: d.txt não importado: ", log[2]);
             Assert.Empty(Directory.GetFiles(Path.Combine(cenario.pasta, "entrada")));
         }
 
@@ -106,8 +113,11 @@ namespace Repositorio.Tests.Services
                 cenario.Valor("update empresa_parametro set utilizarcentrocustoedictf = " + origem + " where grupo = @p0");
                 Importa(cenario, cenario.Arquivo("cc" + origem + ".txt", "000;INT-G" + origem + ";13122026", cenario.Nota2000(1100 + origem)));
             }
+            // Veículo sem centro de custo: fica o do produto.
+            cenario.Valor("update empresa_parametro set utilizarcentrocustoedictf = 1 where grupo = @p0; update produto_agrupamento set centrocusto = 600 where grupo = @p0; update veiculo set centrocusto = null where codigo = 'T' || lpad(@p0::text, 6, '0')");
+            Importa(cenario, cenario.Arquivo("cc4.txt", "000;INT-G4;13122026", cenario.Nota2000(1104)));
 
-            Assert.Equal("300,400,500", cenario.Valor("select string_agg(i.centrocusto::text, ',' order by p.numero) from pre_notafiscalsimples_item i join pre_notafiscalsimples p on p.id = i.idnota where p.grupo = @p0"));
+            Assert.Equal("300,400,500,600", cenario.Valor("select string_agg(i.centrocusto::text, ',' order by p.numero) from pre_notafiscalsimples_item i join pre_notafiscalsimples p on p.id = i.idnota where p.grupo = @p0"));
         }
 
         [Fact]

@@ -321,7 +321,7 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                 // event log.
                                 plog.GravarLog(enuTipoLog.erro, this.ToString() + ".GerarManifestoApartirColeta", null, null, gerardocaut.tipodocumento,
                                                gerardocaut.grupo, gerardocaut.empresa, gerardocaut.filial, gerardocaut.unidade, gerardocaut.diferenciadornumero, gerardocaut.serie,
-                                               gerardocaut.numero, null, null, null, null, e, EventoWindowsLog, EventoWindowsFonte);
+                                               gerardocaut.numero, null, null, null, gerardocaut.sequencia, e, EventoWindowsLog, EventoWindowsFonte);
                                 // Severity 2 records the toll-voucher failure against the
                                 // GerarManifesto routine.
                                 plog.GravarLogDocumentoAutomatico(2, ParametroSistema.CodigoServico, gerardocaut.sequencia, enuRotinaEmissaoAutomatica.GerarManifesto,

@@ -76,6 +76,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             File.Copy(origem, diretorioBackup, true);
                         }
                         var sr = new StreamReader(codigo.diretorioorigemimportacao + "\\" + file.Name);
+                        sr.Close();
                         if (!Directory.Exists(codigo.diretoriodestino)) Directory.CreateDirectory(codigo.diretoriodestino);
                         var destino = File.Exists(Path.Combine(codigo.diretoriodestino, file.Name));
                     }
@@ -103,6 +104,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
             var preNfRepositorio = new pre_notafiscalsimplesRepositorio(transacao.getContext());
             Boolean JaImportado = false;
             string identificacao = "";
+            StreamReader sr = null;
 
             try
             {
@@ -110,8 +112,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
 
                 // The parser is chosen by the schedule's EDI code: 2000 and 2010 are the only
                 // codes handled. With any other code ediRetorno stays null, the call below throws,
-                // the empty catch swallows it, and the file is reported complete with an empty
-                // log.
+                // and the catch records the failure in the file's log and in the service log.
                 if (agenda.codigoedi == 2000)
                 {
                     ediRetorno = new Repositorio.Entidades.Repositorios.edi2000();
@@ -121,7 +122,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                     ediRetorno = new Repositorio.Entidades.Repositorios.edi2010();
                 }
 
-                var sr = new StreamReader(Path.Combine(file.DirectoryName, file.Name));
+                sr = new StreamReader(Path.Combine(file.DirectoryName, file.Name));
 
                 // The interchange identification read from the file header is the key for
                 // whole-file duplicate detection. A file whose identification is already in
@@ -163,10 +164,12 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                         status = 3;
                     }
 
-                    // status is declared outside this loop and is never reset. Once any note sets
-                    // it to 3, every later note in the same file is also saved with status 3.
+                    // Each note starts from the file's status, so a note's own error does not
+                    // reach the notes after it.
+                    int statusArquivo = status;
                     foreach (var preNf in ediRetorno.trataArquivo(sr).ToList())
                     {
+                        status = statusArquivo;
                         // For fleet-card (toll) files the supplier is the schedule's CNPJ, not the
                         // one in the file. The same rule is used for the duplicate check below, so
                         // the two checks agree. Number, issue date and vehicle complete the key.
@@ -251,12 +254,16 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
 
                             var veiculo = new veiculoRepositorio(transacao.getContext()).Find(preNf.veiculo);
 
-                            // The vehicle fields below are read without a null check. A vehicle
-                            // code the file gives but that is not registered throws here and
-                            // aborts the rest of the file.
+                            // A vehicle code the file gives but that is not registered records an
+                            // error on the note, and the vehicle fields below are left empty.
                             if (preNf.fornecedor == null)
                             {
                                 erroRepositorio.insereErro("Fornecedor não localizado no arquivo ", ((int)idPre), 1, 99);
+                                status = 3;
+                            }
+                            else if (veiculo == null)
+                            {
+                                erroRepositorio.insereErro("Veículo: " + preNf.veiculo + " não cadastrado ", ((int)idPre), 1, 99);
                                 status = 3;
                             }
                             else
@@ -347,9 +354,8 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                                             preNfItem.grupoproduto = dadosProdutoPadrao.grupoproduto;
                                             preNfItem.subgrupoproduto = dadosProdutoPadrao.subgruproduto;
                                             preNfItem.reduzido = dadosProdutoPadrao.reduzido;
-                                            // The cost centre set here is overwritten further down
-                                            // by centrocustoUtilizarArquivo, even when that value
-                                            // is null.
+                                            // The cost centre set here stays when
+                                            // centrocustoUtilizarArquivo is null.
                                             preNfItem.centrocusto = (centrocustoUtilizarArquivo == null) ? dadosProdutoPadrao.centrocusto : centrocustoUtilizarArquivo;
                                             preNfItem.basepara = dadosProdutoPadrao.basepara;
                                         }
@@ -404,7 +410,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             preNfItem.sequenciaitem = 1;
                             preNfItem.dtinc = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                             preNfItem.idnota = preNf.id;
-                            preNfItem.centrocusto = centrocustoUtilizarArquivo;
+                            preNfItem.centrocusto = centrocustoUtilizarArquivo ?? preNfItem.centrocusto;
                             preNfItem.complementodescricaoproduto = preNf.complementodescricaoproduto;
                             preNfItem.quantidade = preNf.quantidadetotalcombustivel > 0 ? preNf.quantidadetotalcombustivel : cae;
                             // A missing unit price falls back to the total. With quantity 1 this
@@ -433,9 +439,13 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
 
                 sr.Close();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                sr?.Close();
+                log2.Add(new EdiProgramacao_Log(agenda.sequencia, "Arquivo: " + file.Name + " não importado: " + e.Message));
+                log.GravarLog(Maintenance.Enums.enuTipoLog.Error, this.ToString() + ".executeImport", e);
             }
+            transacao.Dispose();
 
             this.OnComplete(file, agenda, log2);
             return log2;
@@ -588,10 +598,8 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 catch (Exception e)
                 {
 
-                    // e.InnerException is assumed to be set. An exception without one throws again
-                    // inside this handler and reaches the outer catch, which skips the rollback
-                    // here.
-                    gravarLogRetorno(transacao, e.InnerException.Message, Convert.ToInt32(prenota.id));
+                    // The database message comes in InnerException; another exception gives its own.
+                    gravarLogRetorno(transacao, e.InnerException?.Message ?? e.Message, Convert.ToInt32(prenota.id));
                     transacao.Rollback();
                     return;
                 }
@@ -655,13 +663,13 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                                 listaMsgsErro.Add("Centro de Custo não definido.");
                             }
 
-                            // These errors are only recorded. The item is still inserted, and
-                            // listaMsgsErro keeps growing across items, so later items record the
-                            // earlier messages again.
+                            // These errors are only recorded, once each. The item is still
+                            // inserted.
                             foreach (var msg in listaMsgsErro)
                             {
                                 gravarLogRetorno(transacao, msg, Convert.ToInt32(prenota.id));
                             }
+                            listaMsgsErro.Clear();
 
                             notaItemType = notaItemType.TransformaPreItemEmNotaFiscalSimplesItem(notaItemType, itemNfNfSimples, prenota);
                             notaItemType = notaItemType.buscaSequencia(notaItemType, notaFiscalType);
@@ -680,7 +688,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                                 // Pump marker, tyre movement and the internal/external
                                 // calculations run per item in the first transaction. A failure
                                 // skips only this item, and its insert in the second transaction
-                                // stays pending.
+                                // is undone.
                                 preNotaRepositorio.verificaMarcacaoBomba(transacao, prenota, itemNfNfSimples.bombacombustivel);
                                 preNotaRepositorio.atualizaMovimentoPneu(transacao, prenota, veiculo, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia, itemNfNfSimples);
                                 calculaNotaInterna = preNotaRepositorio.calculaNotaSimplesInterna(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia, veiculo.mediaconsumofabrica, notaFiscalType.marcador);
@@ -689,7 +697,11 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             }
                             catch (Exception e)
                             {
-                                
+                                using (notafiscalsimples_itemRepositorio repositorioItem = new notafiscalsimples_itemRepositorio(transacaoxx.getContext()))
+                                {
+                                    repositorioItem.Excluir(notaItemType);
+                                    repositorioItem.SaveAll();
+                                }
                                 gravarLogRetorno(transacao, string.IsNullOrEmpty(e.InnerException?.Message) ? e.Message : e.InnerException.Message, Convert.ToInt32(prenota.id));
                                 continue;
                             }
@@ -711,7 +723,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 }
                 catch (Exception e)
                 {
-                    gravarLogRetorno(transacao, e.InnerException.Message, Convert.ToInt32(prenota.id));
+                    gravarLogRetorno(transacao, e.InnerException?.Message ?? e.Message, Convert.ToInt32(prenota.id));
                 }
 
                 // valorizarItem is true only if at least one item completed fully. Otherwise both
@@ -745,7 +757,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 }
                 catch (Exception e)
                 {
-                    gravarLogRetorno(transacao, e.InnerException.Message, Convert.ToInt32(prenota.id));
+                    gravarLogRetorno(transacao, e.InnerException?.Message ?? e.Message, Convert.ToInt32(prenota.id));
                     transacaoxx.Rollback();
                     transacao.Rollback();
                     return;
@@ -761,7 +773,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 catch (Exception e)
                 {
 
-                    gravarLogRetorno(transacao, e.InnerException.Message, Convert.ToInt32(prenota.id));
+                    gravarLogRetorno(transacao, e.InnerException?.Message ?? e.Message, Convert.ToInt32(prenota.id));
                     transacao.Rollback();
                     transacaoxx.Rollback();
                     return;

@@ -5,5 +5,7 @@ namespace Repositorio.Util.Structs
     /// </summary>
     public struct MessageWithComplement
     {
+        public string Message;
+        public string Complement;
     }
 }

@@ -112,6 +112,11 @@ namespace Repositorio.DAL.Repositorios
             contexto.Add(pEntidade);
         }
 
+        public void Excluir(T pEntidade)
+        {
+            contexto.Remove(pEntidade);
+        }
+
         /// <summary>
         /// Sem campos, marca a entidade inteira como alterada; com campos, só esses.
         /// </summary>

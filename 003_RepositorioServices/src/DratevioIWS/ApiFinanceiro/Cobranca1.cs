@@ -227,15 +227,15 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
                     tipoVerb: HttpVerb.POST, contentType: "application/json");
                 API_BBCLIENT.login(TipoAutenticacao.JWT_TOKEN, null, iguacao_cadastrada.token, true);
 
-                // The header name depends on the environment: ambiente 1 sends gw-dev-app-key and
-                // every other value sends gw-app-key.
+                // The header name depends on the environment: ambiente 1 (production) sends
+                // gw-app-key and every other value (homologation) sends gw-dev-app-key.
                 if (iguacao_cadastrada.ambiente == 1)
                 {
-                    API_BBCLIENT.adicionaParametro("gw-dev-app-key", iguacao_cadastrada.applicationkey, TipoParametro.Header);
+                    API_BBCLIENT.adicionaParametro("gw-app-key", iguacao_cadastrada.applicationkey, TipoParametro.Header);
                 }
                 else
                 {
-                    API_BBCLIENT.adicionaParametro("gw-app-key", iguacao_cadastrada.applicationkey, TipoParametro.Header);
+                    API_BBCLIENT.adicionaParametro("gw-dev-app-key", iguacao_cadastrada.applicationkey, TipoParametro.Header);
                 }
 
                 API_BBCLIENT.postDados = pBody;

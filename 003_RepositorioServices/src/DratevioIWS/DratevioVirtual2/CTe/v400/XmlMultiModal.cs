@@ -30,8 +30,7 @@ namespace Repositorio.Services.DratevioIWS.DratevioVirtual2.CTe.v400
             {
                 multimodal = new multimodal();
                 multimodal.COTM = pCTeEnvio.codigootm;
-                // negociavel is read with .Value, so a null flag throws InvalidOperationException
-                // here instead of producing a block.
+                // negociavel is read with .Value; a null flag is rejected by the validation.
                 multimodal.indNegociavel = EnumHelper.EnumValueOf<multimodalIndNegociavel>(pCTeEnvio.negociavel.Value);
                 multimodal.seg = MultiModalSeg(pCTeEnvio);
             }
@@ -65,6 +64,12 @@ namespace Repositorio.Services.DratevioIWS.DratevioVirtual2.CTe.v400
             string cte = string.Format("Filial {0}, Unidade {1}, Nro. CT-e {2}", pCTeEnvio.filial, pCTeEnvio.unidade, pCTeEnvio.numero);
             
             bool gerarMultiModal = true;
+
+            if (pCTeEnvio.negociavel == null)
+            {
+                Mensagens.Add(new MessageWithComplement { Message = "Indicador de negociável do multimodal não informado.", Complement = cte });
+                gerarMultiModal = false;
+            }
 
             return gerarMultiModal;
         }
