@@ -45,6 +45,20 @@ namespace Repositorio.Tests.Services
         }
 
         [Fact]
+        public void PreNotaSemDescontoInformadoFicaComOTotal()
+        {
+            var cenario = new CenarioImportacao();
+            var servico = new PelvivioImportaNotaFiscalSimples();
+            servico.executeImport(new FileInfo(cenario.Arquivo("nf.txt", "000;INT-SD-" + cenario.grupo + ";13122026", cenario.Nota2000(508, pValores: "100;5.40;5.35;540.00;14800"))), cenario.Agenda());
+            cenario.Valor("update pre_notafiscalsimples set valordesconto = null where grupo = @p0");
+
+            servico.executeProcessing(cenario.Agenda());
+
+            Assert.Equal(2, cenario.Valor("select status from pre_notafiscalsimples where grupo = @p0"));
+            Assert.Equal("540.00|540.00", cenario.Valor("select concat_ws('|', valortotal, valortotalmoedautilizada) from notafiscalsimples_item where grupo = @p0"));
+        }
+
+        [Fact]
         public void NotaComDoisItensComDescontoNaTaxaDaMoedaPadrao()
         {
             var cenario = new CenarioImportacao();

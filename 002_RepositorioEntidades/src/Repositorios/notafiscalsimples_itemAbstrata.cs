@@ -101,13 +101,13 @@ namespace Repositorio.Entidades.Repositorios
         private notafiscalsimples_item calculaValoresComValorUnitMaior(pre_notafiscalsimples pPreNota, notafiscalsimples_item pPreNotaItem, notafiscalsimples  pNota, decimal pCambio) 
         {
             pPreNotaItem.valorunitario = pPreNota.valorunitario.Value;
-            // Throws if the pre-note total is null, because of .Value; a null note discount makes
-            // the total null.
-            pPreNotaItem.valortotal = pPreNota.valortotal.Value+pNota.valordesconto;
+            // Throws if the pre-note total is null, because of .Value; a null note discount counts
+            // as zero.
+            pPreNotaItem.valortotal = pPreNota.valortotal.Value+(pNota.valordesconto ?? 0);
             // Example: unit 10 at rate 5.2 gives 52; a null unit price gives null here instead of
             // an error.
             pPreNotaItem.valorunitariomoedautilizada = pPreNota.valorunitario * pCambio;
-            pPreNotaItem.valortotalmoedautilizada = (pPreNota.valortotal + pNota.valordesconto).Value * pCambio; 
+            pPreNotaItem.valortotalmoedautilizada = (pPreNota.valortotal + (pNota.valordesconto ?? 0)).Value * pCambio; 
             
             return pPreNotaItem;
         }
