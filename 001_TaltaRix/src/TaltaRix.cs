@@ -18,6 +18,7 @@ namespace TaltaRix {
         private Thread threadServico = null;
         private IContainer components = null;
         private bool bNonStop = true;
+        private readonly ManualResetEvent eventoParada = new ManualResetEvent(false);
 
         public TaltaRix() {
             this.InitializeComponent();
@@ -46,8 +47,8 @@ namespace TaltaRix {
 
         protected override void OnStop() {
             this.bNonStop = false;
-            // Join can wait up to one full interval when the stop request arrives while the worker
-            // is sleeping, because the flag is only read again after Thread.Sleep returns.
+            // The event wakes the worker from its pause, so Join waits only for the current run.
+            this.eventoParada.Set();
             this.threadServico.Join();	//Espera a thread finalizar
         }
 
@@ -77,7 +78,7 @@ namespace TaltaRix {
                 if (this.bNonStop) { // Evita o erro "Cannot access a disposed object. Object name: 'System.Threading.ManualResetEvent'." ao parar o serviço
                     // BuscaTempoPadrao(1, 1) gives 00:01:00, so a new run starts one minute after
                     // the previous one ends.
-                    Thread.Sleep(this.BuscaTempoPadrao(iTempoPadrao, 1)); 
+                    this.eventoParada.WaitOne(this.BuscaTempoPadrao(iTempoPadrao, 1)); 
                 }
             }
 
