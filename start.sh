@@ -20,7 +20,7 @@ if [ -f "$SERVICO/TaltaRix.lock" ]; then
     fi
     rm -f "$SERVICO/TaltaRix.lock"
 fi
-BIN="$(pwd)/001_TaltaRix/bin/Debug/net48"
+BIN="$(pwd)/TaltaRix/bin/Debug/net48"
 mono-service -l:"$SERVICO/TaltaRix.lock" -d:"$BIN" -m:TaltaRix "$BIN/TaltaRix.exe"
 sleep 2
 
