@@ -4,7 +4,6 @@ namespace TaltaRix {
     using System.ComponentModel;
     using System.Configuration;
     using System.Configuration.Install;
-    using System.IO;
     using System.ServiceProcess;
 
     [System.ComponentModel.RunInstaller(true)]
@@ -24,27 +23,25 @@ namespace TaltaRix {
         
             // These values come from the installer command line, for example /DbHost=...
             // /DbPass=....
-            string GetDbHost = this.Context.Parameters["DbHost"];
-            string GetDbPort = this.Context.Parameters["DbPort"];
-            string GetDbName = this.Context.Parameters["DbName"];
-            string GetDbUser = this.Context.Parameters["DbUser"];
-            string GetDbPass = this.Context.Parameters["DbPass"];
+            string dbHost = this.Context.Parameters["DbHost"];
+            string dbPort = this.Context.Parameters["DbPort"];
+            string dbName = this.Context.Parameters["DbName"];
+            string dbUser = this.Context.Parameters["DbUser"];
+            string dbPass = this.Context.Parameters["DbPass"];
           
             ConnectionStringSettings connectionStringSettings = null;
             
             // When no password is given, the Password segment is left out of the connection string
             // entirely.
-            if (!string.IsNullOrEmpty(GetDbPass)) {
-                connectionStringSettings = new ConnectionStringSettings("connDB", $"Application Name=TaltaRix;EntityAdminDatabase={GetDbName};Database={GetDbName};Host={GetDbHost};Port={GetDbPort};Username={GetDbUser};Password={GetDbPass};CommandTimeout=480;ConnectionIdleLifetime=5;ConnectionPruningInterval=5;", "Npgsql");
+            if (!string.IsNullOrEmpty(dbPass)) {
+                connectionStringSettings = new ConnectionStringSettings("connDB", $"Application Name=TaltaRix;EntityAdminDatabase={dbName};Database={dbName};Host={dbHost};Port={dbPort};Username={dbUser};Password={dbPass};CommandTimeout=480;ConnectionIdleLifetime=5;ConnectionPruningInterval=5;", "Npgsql");
             } else {
-                connectionStringSettings = new ConnectionStringSettings("connDB", $"Application Name=TaltaRix;EntityAdminDatabase={GetDbName};Database={GetDbName};Host={GetDbHost};Port={GetDbPort};Username={GetDbUser};CommandTimeout=480;ConnectionIdleLifetime=5;ConnectionPruningInterval=5;", "Npgsql");
+                connectionStringSettings = new ConnectionStringSettings("connDB", $"Application Name=TaltaRix;EntityAdminDatabase={dbName};Database={dbName};Host={dbHost};Port={dbPort};Username={dbUser};CommandTimeout=480;ConnectionIdleLifetime=5;ConnectionPruningInterval=5;", "Npgsql");
             }
             
 
             // OpenExeConfiguration on assemblypath opens the .config file that sits next to the
             // installed service executable.
-            string GetWebConfig = Path.Combine(Path.GetDirectoryName(this.Context.Parameters["assemblypath"]), "..");
-
             //appconfig
             Configuration configuration = ConfigurationManager.OpenExeConfiguration(this.Context.Parameters["assemblypath"]);
 

@@ -31,13 +31,13 @@ namespace TaltaRix {
                 this.threadServico = new Thread(this.Processar);
                 this.threadServico.Start();
             } catch (Exception e) {
-                string GetMessage = e.Message == null ? "" : e.Message.ToString();
-                string GetInnerException = e.InnerException == null ? "" : e.InnerException.ToString();
-                string GetStackTrace = e.StackTrace == null ? "" : e.StackTrace.ToString();
-                string GetConexao = OcultarSenha(ConfigurationManager.ConnectionStrings["ConnDB"].ConnectionString);
+                string message = e.Message == null ? "" : e.Message;
+                string innerException = e.InnerException == null ? "" : e.InnerException.ToString();
+                string stackTrace = e.StackTrace == null ? "" : e.StackTrace;
+                string conexao = OcultarSenha(ConfigurationManager.ConnectionStrings["ConnDB"].ConnectionString);
                 EventoWindows.GravarEvento("TaltaRix",
                     "ServicoProcessarEDIImportacaoExportacao",
-                    $"Message: {GetMessage};\r\n InnerException: {GetInnerException};\r\n StackTrace: {GetStackTrace};\r\n Conexao: {GetConexao}",
+                    $"Message: {message};\r\n InnerException: {innerException};\r\n StackTrace: {stackTrace};\r\n Conexao: {conexao}",
                     EventLogEntryType.Error);
                 // If the worker thread cannot be started, the error is logged and the service
                 // stops itself instead of staying in a running state that does nothing.
@@ -64,13 +64,13 @@ namespace TaltaRix {
                 try {
                     taltaRix.ExecutarProcedimento();
                 } catch (Exception e) {
-                    string GetMessage = e.Message == null ? "" : e.Message.ToString();
-                    string GetInnerException = e.InnerException == null ? "" : e.InnerException.ToString();
-                    string GetStackTrace = e.StackTrace == null ? "" : e.StackTrace.ToString();
-                    string GetConexao = OcultarSenha(ConfigurationManager.ConnectionStrings["ConnDB"].ConnectionString);
+                    string message = e.Message == null ? "" : e.Message;
+                    string innerException = e.InnerException == null ? "" : e.InnerException.ToString();
+                    string stackTrace = e.StackTrace == null ? "" : e.StackTrace;
+                    string conexao = OcultarSenha(ConfigurationManager.ConnectionStrings["ConnDB"].ConnectionString);
                     EventoWindows.GravarEvento("TaltaRix",
                         "ServicoProcessarEDIImportacaoExportacao",
-                        $"Message: {GetMessage};\r\n InnerException: {GetInnerException};\r\n StackTrace: {GetStackTrace};\r\n Conexao: {GetConexao}",
+                        $"Message: {message};\r\n InnerException: {innerException};\r\n StackTrace: {stackTrace};\r\n Conexao: {conexao}",
                         EventLogEntryType.Error);
                 }
 
@@ -103,13 +103,13 @@ namespace TaltaRix {
                     timeSpanIntervalo = new TimeSpan(0, 0, pTempoMinuto);
                 }
             } catch (Exception e) {
-                string GetMessage = e.Message == null ? "" : e.Message.ToString();
-                string GetInnerException = e.InnerException == null ? "" : e.InnerException.ToString();
-                string GetStackTrace = e.StackTrace == null ? "" : e.StackTrace.ToString();
-                string GetConexao = OcultarSenha(ConfigurationManager.ConnectionStrings["ConnDB"].ConnectionString);
+                string message = e.Message == null ? "" : e.Message;
+                string innerException = e.InnerException == null ? "" : e.InnerException.ToString();
+                string stackTrace = e.StackTrace == null ? "" : e.StackTrace;
+                string conexao = OcultarSenha(ConfigurationManager.ConnectionStrings["ConnDB"].ConnectionString);
                 EventoWindows.GravarEvento("TaltaRix",
                     "ServicoProcessarEDIImportacaoExportacao",
-                    $"Message: {GetMessage};\r\n InnerException: {GetInnerException};\r\n StackTrace: {GetStackTrace};\r\n Conexao: {GetConexao}",
+                    $"Message: {message};\r\n InnerException: {innerException};\r\n StackTrace: {stackTrace};\r\n Conexao: {conexao}",
                     EventLogEntryType.Error);
                 // The thread being aborted is the one running Processar, so a failure here ends
                 // the processing loop.

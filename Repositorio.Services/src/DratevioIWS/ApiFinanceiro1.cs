@@ -46,8 +46,7 @@ namespace Repositorio.Services.DratevioIWS
                 tr.SetProcedureLog(log.GravaLog);
 
                 //Busca a fatura no banco
-                var oFatura = new EntidadesDatabase.fatura();
-                oFatura = new faturaRepositorio(tr.getContext()).BuscarFaturaByPK(pnGrupo, pnEmpresa, pnFilial, pnUnidade, pnSequencia);
+                var oFatura = new faturaRepositorio(tr.getContext()).BuscarFaturaByPK(pnGrupo, pnEmpresa, pnFilial, pnUnidade, pnSequencia);
 
                 if (oFatura == null)
                 {
@@ -97,7 +96,7 @@ namespace Repositorio.Services.DratevioIWS
                 try
                 {
                     //Busca informações da conta cedente
-                    var oContaCedente = new EntidadesDatabase.banco_conta_cedente();
+                    EntidadesDatabase.banco_conta_cedente oContaCedente;
                     // banco.Value is safe here because a null bank already returned above; the
                     // account lookup uses the invoice's own agency, account, cedent code and
                     // collection mode.
@@ -134,9 +133,9 @@ namespace Repositorio.Services.DratevioIWS
                     // exception and stack trace are copied into the returned text, each replaced
                     // by an empty string when null.
                     log.GravarLog(enuTipoLog.Error, this.ToString() + ".ConsultaDocumentos", exc, true, this.EventoWindowsLog, this.EventoWindowsFonte);
-                    var stErro = exc.Message == null ? "" : exc.Message.ToString();
+                    var stErro = exc.Message == null ? "" : exc.Message;
                     var stInnerException = exc.InnerException == null ? "" : exc.InnerException.ToString();
-                    var stTrace = exc.StackTrace == null ? "" : exc.StackTrace.ToString();
+                    var stTrace = exc.StackTrace == null ? "" : exc.StackTrace;
 
                     oRetornoFatura.erro = true;
                     oRetornoFatura.mensagem = string.Format("Erro DratevioIWS, Message: {0};\r\n InnerException: {1};\r\n StackTrace: {2}", stErro, stInnerException, stTrace);

@@ -2,7 +2,6 @@ using Repositorio.Entidades;
 using Repositorio.DAL;
 using Repositorio.DAL.Contexto;
 using Repositorio.DAL.Repositorios;
-using Repositorio.Entidades;
 using Repositorio.Entidades.DratevioIWS.ApiFinanceiro;
 using Repositorio.Entidades.Repositorios;
 using Repositorio.Services;
@@ -62,8 +61,7 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
                 transacao = new Transacao();
                 transacao.SetProcedureLog(this.log.GravaLog);
 
-                fatura fatura = new fatura();
-                fatura = new faturaRepositorio(transacao.getContext()).BuscarFaturaByPK(pnGrupo, pnEmpresa, pnFilial, pnUnidade, pnSequencia);
+                fatura fatura = new faturaRepositorio(transacao.getContext()).BuscarFaturaByPK(pnGrupo, pnEmpresa, pnFilial, pnUnidade, pnSequencia);
 
                 if (fatura == null)
                 {
@@ -105,7 +103,7 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
                     return retornoWS;
                 }
 
-                banco_conta_cedente cedente = new banco_conta_cedente();
+                banco_conta_cedente cedente;
                 // The account is matched on every collection field of the invoice, so a difference
                 // in agency, account, cedente code or modality gives "not found".
                 cedente = new banco_conta_cedenteRepositorio(transacao.getContext())
@@ -133,9 +131,7 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
                 Cobranca.BancoBrasil.Transmissao transmissao = new Cobranca.BancoBrasil.Transmissao();
                 // The transaction is passed to the transmitter and is disposed in finally only
                 // after the awaited send finishes.
-                var retorno = await transmissao.EnviaBoleto(transacao, fatura, cedente);
-
-                return retorno;
+                return await transmissao.EnviaBoleto(transacao, fatura, cedente);
             }
             catch (ArgumentException ex)
             {
@@ -146,9 +142,9 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
             {
                 this.log.GravarLog(enuTipoLog.Error, this.ToString() + ".RegistraFaturaNoBanco", ex, true, EventoWindowsLog: EventoWindowsLog, EventoWindowsFonte: EventoWindowsFonte);
 
-                var message = (ex.Message == null) ? "" : ex.Message.ToString();
+                var message = (ex.Message == null) ? "" : ex.Message;
                 var innerException = (ex.InnerException == null) ? "" : ex.InnerException.ToString();
-                var stackTrace = (ex.StackTrace == null) ? "" : ex.StackTrace.ToString();
+                var stackTrace = (ex.StackTrace == null) ? "" : ex.StackTrace;
 
                 retornoWS.erro = true;
                 retornoWS.mensagem = string.Format("Erro DratevioIWS, Message: {0};\r\n InnerException: {1};\r\n StackTrace: {2}", message, innerException, stackTrace);
@@ -186,33 +182,33 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
             // Sends a JSON body to the bank's API and turns the reply into retornoWsFinanceiro.
             // The registration row picks the environment, the base URL, the bearer token and the
             // application key.
-            cadastrointegracao iguacao_cadastrada = new cadastrointegracao();
+            cadastrointegracao integracao_cadastrada;
             using (var repo = new cadastrointegracaoRepositorio(pTransacao.getContext()))
             {
-                iguacao_cadastrada = repo.Find(pIDCadastroIntegracao);
+                integracao_cadastrada = repo.Find(pIDCadastroIntegracao);
             }
 
-            ValidaTokenExterno valexterno = new ValidaTokenExterno();
-            // The token check runs before the token is read at 412.
-            valexterno.ValidarToken(pTransacao, iguacao_cadastrada);
+            ValidaTokenExterno validaTokenExterno = new ValidaTokenExterno();
+            // The token check runs before the token is read below.
+            validaTokenExterno.ValidarToken(pTransacao, integracao_cadastrada);
 
 
-            tipointegracao tipo_integra = new tipointegracao();
+            tipointegracao tipo_integracao;
             using (var repo = new tipointegracaoRepositorio(pTransacao.getContext()))
             {
-                tipo_integra = repo.Find(iguacao_cadastrada.tipointegracao);
+                tipo_integracao = repo.Find(integracao_cadastrada.tipointegracao);
             }
 
             string url_destino = "";
             // Ambiente 1 selects the production URL; every other value falls through to the
             // homologation URL.
-            if (iguacao_cadastrada.ambiente == 1) //Produção
+            if (integracao_cadastrada.ambiente == 1) //Produção
             {
-                url_destino = tipo_integra.urlwebserviceproducao;
+                url_destino = tipo_integracao.urlwebserviceproducao;
             }
             else //Homologacao
             {
-                url_destino = tipo_integra.urlwebservicehomologacao;
+                url_destino = tipo_integracao.urlwebservicehomologacao;
             }
 
             if (!string.IsNullOrEmpty(pEndPoint))
@@ -225,17 +221,17 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
 
                 RestCliente API_BBCLIENT = new RestCliente(url_destino,
                     tipoVerb: HttpVerb.POST, contentType: "application/json");
-                API_BBCLIENT.login(TipoAutenticacao.JWT_TOKEN, null, iguacao_cadastrada.token, true);
+                API_BBCLIENT.login(TipoAutenticacao.JWT_TOKEN, null, integracao_cadastrada.token, true);
 
                 // The header name depends on the environment: ambiente 1 (production) sends
                 // gw-app-key and every other value (homologation) sends gw-dev-app-key.
-                if (iguacao_cadastrada.ambiente == 1)
+                if (integracao_cadastrada.ambiente == 1)
                 {
-                    API_BBCLIENT.adicionaParametro("gw-app-key", iguacao_cadastrada.applicationkey, TipoParametro.Header);
+                    API_BBCLIENT.adicionaParametro("gw-app-key", integracao_cadastrada.applicationkey, TipoParametro.Header);
                 }
                 else
                 {
-                    API_BBCLIENT.adicionaParametro("gw-dev-app-key", iguacao_cadastrada.applicationkey, TipoParametro.Header);
+                    API_BBCLIENT.adicionaParametro("gw-dev-app-key", integracao_cadastrada.applicationkey, TipoParametro.Header);
                 }
 
                 API_BBCLIENT.postDados = pBody;
@@ -254,9 +250,7 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
                         // body are logged here.
                         if (!String.IsNullOrEmpty(retorno.responseValue))
                         {
-                            retornoWsFinanceiro returBanco = new RetornoBanco().Processa(1, retorno);
-                            
-                            return returBanco;
+                            return new RetornoBanco().Processa(1, retorno);
                         }
                         else if (!String.IsNullOrEmpty(retorno.descricaoRetorno))
                         {
@@ -273,8 +267,7 @@ namespace Repositorio.Services.DratevioIWS.ApiFinanceiro
                     }
                     else
                     {
-                        retornoWsFinanceiro realizaRet = new RetornoBanco().Processa(1, retorno);
-                        return realizaRet;
+                        return new RetornoBanco().Processa(1, retorno);
                     }
                 }
                 else
