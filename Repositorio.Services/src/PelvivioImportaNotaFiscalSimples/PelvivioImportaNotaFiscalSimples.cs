@@ -52,33 +52,30 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
         public void ImportaCTF()
         {
             Transacao transacao = new Transacao(log.GravaLog);
-            ediprogramacao_logRepositorio ediLogRepositorio = new ediprogramacao_logRepositorio(transacao.getContext());
-            ediprocessadoRepositorio ediprocessadoRepositorio = new ediprocessadoRepositorio(transacao.getContext());
             var ediProgramacoes = new ediprogramacaoRepositorio(transacao.getContext()).Get(x => x.ativoinativo == 1 &&
                                                                                                      (x.tipoimportacao == (int)TipoArquivoImportacao.CTF ||
                                                                                                       x.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota)).ToList();
 
-            foreach (ediprogramacao codigo in ediProgramacoes)
+            foreach (ediprogramacao agenda in ediProgramacoes)
             {
                 try
                 {
-                    var diretorioOrigem = new DirectoryInfo(codigo.diretorioorigemimportacao);
+                    var diretorioOrigem = new DirectoryInfo(agenda.diretorioorigemimportacao);
 
                     foreach (var file in diretorioOrigem.GetFiles("*.*"))
                     {
 
-                        var origem = Path.Combine(codigo.diretorioorigemimportacao, file.Name);
+                        var origem = Path.Combine(agenda.diretorioorigemimportacao, file.Name);
                         // Incluir Backup
-                        if (!string.IsNullOrEmpty(codigo.diretoriobackup))
+                        if (!string.IsNullOrEmpty(agenda.diretoriobackup))
                         {
-                            if (!Directory.Exists(codigo.diretoriobackup)) Directory.CreateDirectory(codigo.diretoriobackup);
-                            var diretorioBackup = Path.Combine(codigo.diretoriobackup, file.Name);
+                            if (!Directory.Exists(agenda.diretoriobackup)) Directory.CreateDirectory(agenda.diretoriobackup);
+                            var diretorioBackup = Path.Combine(agenda.diretoriobackup, file.Name);
                             File.Copy(origem, diretorioBackup, true);
                         }
-                        var sr = new StreamReader(codigo.diretorioorigemimportacao + "\\" + file.Name);
+                        var sr = new StreamReader(origem);
                         sr.Close();
-                        if (!Directory.Exists(codigo.diretoriodestino)) Directory.CreateDirectory(codigo.diretoriodestino);
-                        var destino = File.Exists(Path.Combine(codigo.diretoriodestino, file.Name));
+                        if (!Directory.Exists(agenda.diretoriodestino)) Directory.CreateDirectory(agenda.diretoriodestino);
                     }
                 }
                 catch (Exception e)
@@ -96,10 +93,10 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
         {
            
 
-            int cae = 1;
+            int quantidadePadrao = 1;
             Transacao transacao = new Transacao(log.GravaLog);
             pre_notafiscalsimples_erroRepositorio erroRepositorio = new pre_notafiscalsimples_erroRepositorio(transacao.getContext());
-            var log2 = new List<EdiProgramacao_Log>();
+            var logArquivo = new List<EdiProgramacao_Log>();
             ediprocessadoRepositorio ediprocessadoRepositorio = new ediprocessadoRepositorio(transacao.getContext());
             var preNfRepositorio = new pre_notafiscalsimplesRepositorio(transacao.getContext());
             Boolean JaImportado = false;
@@ -108,18 +105,18 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
 
             try
             {
-                Edi ediRetorno = null;
+                Edi layoutEdi = null;
 
                 // The parser is chosen by the schedule's EDI code: 2000 and 2010 are the only
-                // codes handled. With any other code ediRetorno stays null, the call below throws,
+                // codes handled. With any other code layoutEdi stays null, the call below throws,
                 // and the catch records the failure in the file's log and in the service log.
                 if (agenda.codigoedi == 2000)
                 {
-                    ediRetorno = new Repositorio.Entidades.Repositorios.edi2000();
+                    layoutEdi = new Repositorio.Entidades.Repositorios.edi2000();
                 }
                 else if (agenda.codigoedi == 2010)
                 {
-                    ediRetorno = new Repositorio.Entidades.Repositorios.edi2010();
+                    layoutEdi = new Repositorio.Entidades.Repositorios.edi2010();
                 }
 
                 sr = new StreamReader(Path.Combine(file.DirectoryName, file.Name));
@@ -127,10 +124,10 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 // The interchange identification read from the file header is the key for
                 // whole-file duplicate detection. A file whose identification is already in
                 // ediprocessado is logged as already imported and none of its notes are staged.
-                identificacao = ediRetorno.retornoIdentificacaoIntercambio(sr);
-                if (identificacao != null && (new ediprocessadoRepositorio(transacao.getContext()).ediImportado(identificacao.ToString())))
+                identificacao = layoutEdi.retornoIdentificacaoIntercambio(sr);
+                if (identificacao != null && ediprocessadoRepositorio.ediImportado(identificacao))
                 {
-                    log2.Add(new Repositorio.Entidades.Repositorios.EdiProgramacao_Log(agenda.sequencia, "Arquivo: " + file.Name.ToString() + " já importado"));
+                    logArquivo.Add(new Repositorio.Entidades.Repositorios.EdiProgramacao_Log(agenda.sequencia, "Arquivo: " + file.Name + " já importado"));
                     JaImportado = true;
                 }
 
@@ -139,35 +136,35 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 // with that status so it can be corrected and reprocessed.
                 if (!JaImportado)
                 {
-                    int status = 1;
-                    var unidadeParametroRepositorio = new unidade_parametroRepositorio(transacao.getContext()).Find(new object[] { agenda.grupo, agenda.empresa, agenda.filial, agenda.unidade, (int)Repositorio.Entidades.Helpers.enuTipoDocumento.SimplesNacional });
+                    int status = (int)enuStatusPreNotaFiscalSimples.AptoProcessamento;
+                    var unidadeParametro = new unidade_parametroRepositorio(transacao.getContext()).Find(new object[] { agenda.grupo, agenda.empresa, agenda.filial, agenda.unidade, (int)Repositorio.Entidades.Helpers.enuTipoDocumento.SimplesNacional });
 
-                    if (unidadeParametroRepositorio == null)
+                    if (unidadeParametro == null)
                     {
                         // This error draws a fresh value from the staging sequence only to have an
                         // id to attach it to. That id belongs to no staged note, and so is each of
                         // the next two file-level errors.
-                        erroRepositorio.insereErro(("Parametros da unidade não definido para a GEFU: " + agenda.grupo.ToString() + "/" + agenda.empresa.ToString() + "/" + agenda.filial.ToString() + "/" + agenda.unidade.ToString()).ToString(), (int)preNfRepositorio.NextVal("pre_notafiscalsimples_seq"), 1, 99);
-                        status = 3;
+                        erroRepositorio.insereErro("Parametros da unidade não definido para a GEFU: " + agenda.grupo.ToString() + "/" + agenda.empresa.ToString() + "/" + agenda.filial.ToString() + "/" + agenda.unidade.ToString(), (int)preNfRepositorio.NextVal("pre_notafiscalsimples_seq"), 1, 99);
+                        status = (int)enuStatusPreNotaFiscalSimples.Erro;
                     }
                     var parametroEmpresa = new empresa_parametroRepositorio(transacao.getContext()).Find(new object[] { agenda.grupo, agenda.empresa, (int)Repositorio.Entidades.Helpers.enuTipoDocumento.SimplesNacional });
 
                     if (parametroEmpresa == null)
                     {
                         erroRepositorio.insereErro("Parametros da empresa não informados para o GE: " + agenda.grupo.ToString() + "/" + agenda.empresa.ToString(), (int)preNfRepositorio.NextVal("pre_notafiscalsimples_seq"), 1, 99);
-                        status = 3;
+                        status = (int)enuStatusPreNotaFiscalSimples.Erro;
                     }
                     var parametroVinculado = new cadastro_vinculo_parametrotipodocumentoRepositorio(transacao.getContext()).Find(new object[] { agenda.grupo, agenda.empresa, agenda.cnpjcpfcodigo, (int)Repositorio.Entidades.Helpers.enuTipoCadastro.Fornecedor, (int)Repositorio.Entidades.Helpers.enuTipoDocumento.SimplesNacional });
                     if (parametroVinculado == null)
                     {
                         erroRepositorio.insereErro("Parametros por tipo de documento não definidos para o CNPJ: " + agenda.cnpjcpfcodigo, (int)preNfRepositorio.NextVal("pre_notafiscalsimples_seq"), 1, 99);
-                        status = 3;
+                        status = (int)enuStatusPreNotaFiscalSimples.Erro;
                     }
 
                     // Each note starts from the file's status, so a note's own error does not
                     // reach the notes after it.
                     int statusArquivo = status;
-                    foreach (var preNf in ediRetorno.trataArquivo(sr).ToList())
+                    foreach (var preNf in layoutEdi.trataArquivo(sr).ToList())
                     {
                         status = statusArquivo;
                         // For fleet-card (toll) files the supplier is the schedule's CNPJ, not the
@@ -187,24 +184,24 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             produto_clifor_fornecedorRepositorio produtoCliForFornecedorRepositorio = new produto_clifor_fornecedorRepositorio(transacao.getContext());
                             tipoveiculo_centrocusto tipoveiculoCentroCusto = null;
                             produto produtoImportacao = null;
-                            var notaFiscalEntradaTipo = new notafiscalentradaRepositorio(transacao.getContext());
+                            var notaFiscalEntradaRepositorio = new notafiscalentradaRepositorio(transacao.getContext());
 
                             // CHECA DUPLICIDADE DE NOTAS SIMPLIFICADAS DE ENTRADA
-                            var parametrosEmpresa = new empresa_configuracaoRepositorio(transacao.getContext()).Get(x => x.grupo == agenda.grupo && x.empresa == agenda.empresa).Select(x => x.checarduplicidadenotafiscalentrada).FirstOrDefault();
+                            var checarDuplicidade = new empresa_configuracaoRepositorio(transacao.getContext()).Get(x => x.grupo == agenda.grupo && x.empresa == agenda.empresa).Select(x => x.checarduplicidadenotafiscalentrada).FirstOrDefault();
                             // It defaults to true, which means "no conflict". Setting 2 checks
                             // supplier, number and issue date, setting 3 checks supplier and
                             // number only, and any other value skips the check. A false result
                             // means the note already exists as a normal entry invoice.
-                            var jaCadastrada = true;
-                            if (parametrosEmpresa == 2)
-                                jaCadastrada = notaFiscalEntradaTipo.checarDuplicidadeNotaSimples(agenda.grupo, agenda.empresa, agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor, preNf.numero.Value, preNf.dtemissao);
-                            if (parametrosEmpresa == 3)
-                                jaCadastrada = notaFiscalEntradaTipo.checarDuplicidadeNotaSimples(agenda.grupo, agenda.empresa, agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor, preNf.numero.Value);
+                            var naoCadastrada = true;
+                            if (checarDuplicidade == 2)
+                                naoCadastrada = notaFiscalEntradaRepositorio.checarDuplicidadeNotaSimples(agenda.grupo, agenda.empresa, agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor, preNf.numero.Value, preNf.dtemissao);
+                            if (checarDuplicidade == 3)
+                                naoCadastrada = notaFiscalEntradaRepositorio.checarDuplicidadeNotaSimples(agenda.grupo, agenda.empresa, agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor, preNf.numero.Value);
 
-                            if (!jaCadastrada)
+                            if (!naoCadastrada)
                             {
-                                erroRepositorio.insereErro(("Nota fiscal de entrada simplificada do Fornecedor: " + (agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor) + " e Número: " + preNf.numero + " já cadastrada em nota fiscal de entrada normal."), ((int)idPre), 1, 99);
-                                status = 3;
+                                erroRepositorio.insereErro("Nota fiscal de entrada simplificada do Fornecedor: " + (agenda.tipoimportacao == (int)TipoArquivoImportacao.CartaoFrota ? agenda.cnpjcpfcodigo : preNf.fornecedor) + " e Número: " + preNf.numero + " já cadastrada em nota fiscal de entrada normal.", idPre, 1, 99);
+                                status = (int)enuStatusPreNotaFiscalSimples.Erro;
                             }
 
                             // VALIDACOES DE CAMPOS OBRIGATORIOS
@@ -212,8 +209,8 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             {
                                 if (preNf.fornecedor == null)
                                 {
-                                    erroRepositorio.insereErro("Fornecedor não localizado no arquivo ", ((int)idPre), 1, 99);
-                                    status = 3;
+                                    erroRepositorio.insereErro("Fornecedor não localizado no arquivo ", idPre, 1, 99);
+                                    status = (int)enuStatusPreNotaFiscalSimples.Erro;
                                 }
                                 else
                                 {
@@ -222,19 +219,19 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                                     // same way further down.
                                     if (new cadastroRepositorio(transacao.getContext()).Find(preNf.fornecedor.Trim()) == null)
                                     {
-                                        erroRepositorio.insereErro("Fornecedor: " + preNf.fornecedor + " não cadastrado ", ((int)idPre), 1, 99);
-                                        status = 3;
+                                        erroRepositorio.insereErro("Fornecedor: " + preNf.fornecedor + " não cadastrado ", idPre, 1, 99);
+                                        status = (int)enuStatusPreNotaFiscalSimples.Erro;
                                     }
                                 }
                             }
 
-                            if (unidadeParametroRepositorio != null)
+                            if (unidadeParametro != null)
                             {
                                 // The unit supplies the payment condition and the numbering
                                 // differentiator. The differentiator is later copied onto the
                                 // item, so both always share it.
-                                preNf.condicaopagamento = unidadeParametroRepositorio.condicaopagamento;
-                                preNf.diferenciadorsequencia = unidadeParametroRepositorio.diferenciadornumeropadrao;
+                                preNf.condicaopagamento = unidadeParametro.condicaopagamento;
+                                preNf.diferenciadorsequencia = unidadeParametro.diferenciadornumeropadrao;
                             }
 
                             if (parametroVinculado != null)
@@ -258,13 +255,13 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             // error on the note, and the vehicle fields below are left empty.
                             if (preNf.fornecedor == null)
                             {
-                                erroRepositorio.insereErro("Fornecedor não localizado no arquivo ", ((int)idPre), 1, 99);
-                                status = 3;
+                                erroRepositorio.insereErro("Fornecedor não localizado no arquivo ", idPre, 1, 99);
+                                status = (int)enuStatusPreNotaFiscalSimples.Erro;
                             }
                             else if (veiculo == null)
                             {
-                                erroRepositorio.insereErro("Veículo: " + preNf.veiculo + " não cadastrado ", ((int)idPre), 1, 99);
-                                status = 3;
+                                erroRepositorio.insereErro("Veículo: " + preNf.veiculo + " não cadastrado ", idPre, 1, 99);
+                                status = (int)enuStatusPreNotaFiscalSimples.Erro;
                             }
                             else
                             {
@@ -332,8 +329,8 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                                     }
                                     else
                                     {
-                                        erroRepositorio.insereErro("Produto padrão da importação de pedágio não informado", ((int)idPre), 1, 99);
-                                        status = 3;
+                                        erroRepositorio.insereErro("Produto padrão da importação de pedágio não informado", idPre, 1, 99);
+                                        status = (int)enuStatusPreNotaFiscalSimples.Erro;
                                     }
                                 }
                             }
@@ -345,7 +342,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                                     // file's fuel type to a product for this supplier. A missing
                                     // mapping records an error and leaves the groups and account
                                     // empty.
-                                    preNfItem.produto = new produto_clifor_fornecedorRepositorio(transacao.getContext()).buscaProdutoPorProdutoOrigem(agenda.grupo, agenda.empresa, preNf.tipocombustivel, agenda.cnpjcpfcodigo);
+                                    preNfItem.produto = produtoCliForFornecedorRepositorio.buscaProdutoPorProdutoOrigem(agenda.grupo, agenda.empresa, preNf.tipocombustivel, agenda.cnpjcpfcodigo);
                                     if(preNfItem.produto != null)
                                     {
                                         RetornoBuscaProduto dadosProdutoPadrao = new produto_agrupamentoRepositorio(transacao.getContext()).buscaDadosProduto(agenda.grupo, agenda.empresa, preNfItem.produto);
@@ -362,8 +359,8 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                                     }
                                     else
                                     {
-                                        erroRepositorio.insereErro("Produto padrão da importação não informado", ((int)idPre), 1, 99);
-                                        status = 3;
+                                        erroRepositorio.insereErro("Produto padrão da importação não informado", idPre, 1, 99);
+                                        status = (int)enuStatusPreNotaFiscalSimples.Erro;
                                     }
                                 }
                             }
@@ -373,7 +370,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             preNf.empresa = agenda.empresa;
                             preNf.filial = agenda.filial;
                             preNf.unidade = agenda.unidade;
-                            preNf.id = (long)idPre;
+                            preNf.id = idPre;
                             // The value goes through a string round trip to drop sub-second
                             // precision. dtentrada below is cut to the date in the same way.
                             preNf.dtinc = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -390,10 +387,10 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             preNf.moedautilizada = 1;
                             preNf.valordesconto = 0;
                             preNf.status = status;
-                            // A zero or missing fuel quantity becomes 1 (cae), so the item always
-                            // has a positive quantity. Example: a toll of 12.50 with no quantity
-                            // is stored as quantity 1.
-                            preNf.quantidadetotalcombustivel = preNf.quantidadetotalcombustivel > 0 ? preNf.quantidadetotalcombustivel : cae;
+                            // A zero or missing fuel quantity becomes 1 (quantidadePadrao), so the
+                            // item always has a positive quantity. Example: a toll of 12.50 with no
+                            // quantity is stored as quantity 1.
+                            preNf.quantidadetotalcombustivel = preNf.quantidadetotalcombustivel > 0 ? preNf.quantidadetotalcombustivel : quantidadePadrao;
 
                             preNfRepositorio.Adicionar(preNf);
                             // The header is saved before the item because the item references it
@@ -412,7 +409,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             preNfItem.idnota = preNf.id;
                             preNfItem.centrocusto = centrocustoUtilizarArquivo ?? preNfItem.centrocusto;
                             preNfItem.complementodescricaoproduto = preNf.complementodescricaoproduto;
-                            preNfItem.quantidade = preNf.quantidadetotalcombustivel > 0 ? preNf.quantidadetotalcombustivel : cae;
+                            preNfItem.quantidade = preNf.quantidadetotalcombustivel > 0 ? preNf.quantidadetotalcombustivel : quantidadePadrao;
                             // A missing unit price falls back to the total. With quantity 1 this
                             // keeps quantity × price equal to the total.
                             preNfItem.valorunitario = preNf.valorunitario == 0 ? preNf.valortotal : preNf.valorunitario;
@@ -425,7 +422,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                         }
                         else
                         {
-                            log2.Add(new EdiProgramacao_Log(agenda.sequencia, "Nota número: " + preNf.numero.ToString() +
+                            logArquivo.Add(new EdiProgramacao_Log(agenda.sequencia, "Nota número: " + preNf.numero.ToString() +
                                                                               " Fornecedor: " + agenda.cnpjcpfcodigo +
                                                                               " Placa :" + preNf.veiculo + 
                                                                               " Data de emissão" + preNf.dtemissao + " já importada" ));                                        
@@ -442,13 +439,13 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
             catch (Exception e)
             {
                 sr?.Close();
-                log2.Add(new EdiProgramacao_Log(agenda.sequencia, "Arquivo: " + file.Name + " não importado: " + e.Message));
+                logArquivo.Add(new EdiProgramacao_Log(agenda.sequencia, "Arquivo: " + file.Name + " não importado: " + e.Message));
                 log.GravarLog(Maintenance.Enums.enuTipoLog.Error, this.ToString() + ".executeImport", e);
             }
             transacao.Dispose();
 
-            this.OnComplete(file, agenda, log2);
-            return log2;
+            this.OnComplete(file, agenda, logArquivo);
+            return logArquivo;
         }
         #endregion
 
@@ -477,10 +474,10 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
         public void processaNotaSimples(pre_notafiscalsimples prenota, ediprogramacao ediProgramacao)
         {
             // Two transactions are used. transacao holds the validations, errors, payables and
-            // odometer work. transacaoxx holds the fiscal note header and items. Both are rolled
+            // odometer work. transacaoNota holds the fiscal note header and items. Both are rolled
             // back or committed together along every path below.
             var transacao = new Transacao(log.GravaLog);
-            var transacaoxx = new Transacao(log.GravaLog);
+            var transacaoNota = new Transacao(log.GravaLog);
             var preNotaRepositorio = new pre_notafiscalsimplesRepositorio(transacao.getContext());
             List<string> listaMsgsErro = new List<string>();
             try
@@ -506,9 +503,9 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 }
 
 
-                var unidadeParametroRepositorio = new unidade_parametroRepositorio(transacao.getContext()).Find(prenota.grupo, prenota.empresa, prenota.filial, prenota.unidade, prenota.tipodocumento);
+                var unidadeParametro = new unidade_parametroRepositorio(transacao.getContext()).Find(prenota.grupo, prenota.empresa, prenota.filial, prenota.unidade, prenota.tipodocumento);
 
-                if (unidadeParametroRepositorio == null)
+                if (unidadeParametro == null)
                 {
                     listaMsgsErro.Add("Parâmetros da unidade não definidos. ");
                 }
@@ -544,7 +541,6 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 notafiscalsimples notaFiscalType = null;
                 notafiscalsimples_item notaItemType = null;
                 var notaFiscalTypeRepositorio = new notafiscasimplesRepositorio(transacao.getContext());
-                var notaFiscalItemTypeRepositorio = new notafiscalsimples_itemRepositorio(transacao.getContext());
                 // Only internal-fuelling and CTF document types get a concrete note type. For any
                 // other type notaFiscalType stays null, the next line throws, and the outer catch
                 // only logs it.
@@ -583,7 +579,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                     // Its message becomes the note's error.
                     if (bloqueioContabilidade.UsuarioPossuiAcessoEspecialDocumentoParaAlterarIgnorandoBloqueioContabilidade == "S")
                     {
-                        gravarLogRetorno(transacao, bloqueioContabilidade.mensagem.ToString(), (Convert.ToInt32(prenota.id)));
+                        gravarLogRetorno(transacao, bloqueioContabilidade.mensagem, Convert.ToInt32(prenota.id));
                         transacao.Rollback();
                         return;
                     }
@@ -592,7 +588,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                     // The marker depends on the vehicle's tractor unit found just before, and the
                     // difference calculation uses the marker, so these three calls must stay in
                     // this order.
-                    marcador = preNotaRepositorio.buscaMarcadorVeiculo(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia);
+                    marcador = preNotaRepositorio.buscaMarcadorVeiculo(transacao, prenota, unidadeParametro.diferenciadornumeropadrao, notaFiscalType.sequencia);
                     preNotaRepositorio.calculaDiferenca(transacao, prenota, marcador);
                 }
                 catch (Exception e)
@@ -620,9 +616,9 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                     }
                 }
 
-                using (notafiscasimplesRepositorio repositorio = new notafiscasimplesRepositorio(transacaoxx.getContext()))
+                using (notafiscasimplesRepositorio repositorio = new notafiscasimplesRepositorio(transacaoNota.getContext()))
                 {
-                    transacaoxx.Begin();
+                    transacaoNota.Begin();
                     try {
 
                         repositorio.Adicionar(notaFiscalType);
@@ -634,8 +630,8 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                     catch (Exception e)
                     {
 
-                        gravarLogRetorno(transacaoxx, e.InnerException?.InnerException?.Message ?? e.Message, Convert.ToInt32(prenota.id));
-                        transacaoxx.Rollback();
+                        gravarLogRetorno(transacaoNota, e.InnerException?.InnerException?.Message ?? e.Message, Convert.ToInt32(prenota.id));
+                        transacaoNota.Rollback();
                         transacao.Rollback();
                         return;
                     }
@@ -644,21 +640,21 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
 
                 try
                 {
-                    using (var pre_notafiscalsimples_itemRepositorio = new pre_notafiscalsimples_itemRepositorio(transacao.getContext()))
+                    using (var preItemRepositorio = new pre_notafiscalsimples_itemRepositorio(transacao.getContext()))
                     {
-                        foreach (var itemNfNfSimples in pre_notafiscalsimples_itemRepositorio.Get(x => x.idnota == (long)prenota.id).ToList())
+                        foreach (var preItem in preItemRepositorio.Get(x => x.idnota == prenota.id).ToList())
                         {
 
-                            var lst = new planoconta_habilitado_centrocustoRepositorio(transacao.getContext()).Get(x => x.grupo == itemNfNfSimples.grupo && x.empresa == itemNfNfSimples.empresa && x.reduzido == itemNfNfSimples.reduzido && x.centrocusto == itemNfNfSimples.centrocusto).ToList();
-                            if (lst.Count() == 0)
+                            var centrosHabilitados = new planoconta_habilitado_centrocustoRepositorio(transacao.getContext()).Get(x => x.grupo == preItem.grupo && x.empresa == preItem.empresa && x.reduzido == preItem.reduzido && x.centrocusto == preItem.centrocusto).ToList();
+                            if (centrosHabilitados.Count() == 0)
                             {
-                                listaMsgsErro.Add("Centro de Custo " + itemNfNfSimples.centrocusto + " não habilitado para o Reduzido ");
+                                listaMsgsErro.Add("Centro de Custo " + preItem.centrocusto + " não habilitado para o Reduzido ");
                             }
-                            if (String.IsNullOrEmpty(itemNfNfSimples.reduzido.ToString()))
+                            if (String.IsNullOrEmpty(preItem.reduzido.ToString()))
                             {
                                 listaMsgsErro.Add("Reduzido não definido.");
                             }
-                            else if (String.IsNullOrEmpty(itemNfNfSimples.centrocusto.ToString()))
+                            else if (String.IsNullOrEmpty(preItem.centrocusto.ToString()))
                             {
                                 listaMsgsErro.Add("Centro de Custo não definido.");
                             }
@@ -671,14 +667,14 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                             }
                             listaMsgsErro.Clear();
 
-                            notaItemType = notaItemType.TransformaPreItemEmNotaFiscalSimplesItem(notaItemType, itemNfNfSimples, prenota);
+                            notaItemType = notaItemType.TransformaPreItemEmNotaFiscalSimplesItem(notaItemType, preItem, prenota);
                             notaItemType = notaItemType.buscaSequencia(notaItemType, notaFiscalType);
                             notaItemType = notaItemType.atribuiValoresPadrao(notaItemType);
                             notaItemType = notaItemType.atribuiValoresCadVinParamTipDoc(notaItemType, parametroVinculadoTipoDoc);
 
                             try
                             {
-                                using (notafiscalsimples_itemRepositorio repositorioItem = new notafiscalsimples_itemRepositorio(transacaoxx.getContext()))
+                                using (notafiscalsimples_itemRepositorio repositorioItem = new notafiscalsimples_itemRepositorio(transacaoNota.getContext()))
                                 {
 
                                     repositorioItem.Adicionar(notaItemType);
@@ -689,15 +685,15 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                                 // calculations run per item in the first transaction. A failure
                                 // skips only this item, and its insert in the second transaction
                                 // is undone.
-                                preNotaRepositorio.verificaMarcacaoBomba(transacao, prenota, itemNfNfSimples.bombacombustivel);
-                                preNotaRepositorio.atualizaMovimentoPneu(transacao, prenota, veiculo, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia, itemNfNfSimples);
-                                calculaNotaInterna = preNotaRepositorio.calculaNotaSimplesInterna(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia, veiculo.mediaconsumofabrica, notaFiscalType.marcador);
-                                calculaNotaExterna = preNotaRepositorio.calculaNotaSimplesExterna(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia, veiculo.mediaconsumofabrica, notaFiscalType.marcador);
+                                preNotaRepositorio.verificaMarcacaoBomba(transacao, prenota, preItem.bombacombustivel);
+                                preNotaRepositorio.atualizaMovimentoPneu(transacao, prenota, veiculo, unidadeParametro.diferenciadornumeropadrao, notaFiscalType.sequencia, preItem);
+                                calculaNotaInterna = preNotaRepositorio.calculaNotaSimplesInterna(transacao, prenota, unidadeParametro.diferenciadornumeropadrao, notaFiscalType.sequencia, veiculo.mediaconsumofabrica, notaFiscalType.marcador);
+                                calculaNotaExterna = preNotaRepositorio.calculaNotaSimplesExterna(transacao, prenota, unidadeParametro.diferenciadornumeropadrao, notaFiscalType.sequencia, veiculo.mediaconsumofabrica, notaFiscalType.marcador);
 
                             }
                             catch (Exception e)
                             {
-                                using (notafiscalsimples_itemRepositorio repositorioItem = new notafiscalsimples_itemRepositorio(transacaoxx.getContext()))
+                                using (notafiscalsimples_itemRepositorio repositorioItem = new notafiscalsimples_itemRepositorio(transacaoNota.getContext()))
                                 {
                                     repositorioItem.Excluir(notaItemType);
                                     repositorioItem.SaveAll();
@@ -706,7 +702,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                                 continue;
                             }
 
-                            using (notafiscasimplesRepositorio repositorioPai = new notafiscasimplesRepositorio(transacaoxx.getContext()))
+                            using (notafiscasimplesRepositorio repositorioPai = new notafiscasimplesRepositorio(transacaoNota.getContext()))
                             {
                                 var cabecalho = repositorioPai.Find(notaFiscalType.grupo, notaFiscalType.empresa, notaFiscalType.filial, notaFiscalType.unidade, notaFiscalType.diferenciadorsequencia, notaFiscalType.sequencia);
                                 // The header is reloaded and updated with the totals computed for
@@ -732,33 +728,32 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 if (!valorizarItem)
                 {
                     transacao.Rollback();
-                    transacaoxx.Rollback();
+                    transacaoNota.Rollback();
                     return;
                 }
 
                  // Payables are generated before the odometer check, so that a mileage block can
                  // roll them back along with the rest.
-                 preNotaRepositorio.geraContaAPagar(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia, parametroEmpresa.reduzido1, parametroVinculado, parametroVinculadoTipoDoc, parametroEmpresa);
+                 preNotaRepositorio.geraContaAPagar(transacao, prenota, unidadeParametro.diferenciadornumeropadrao, notaFiscalType.sequencia, parametroEmpresa.reduzido1, parametroVinculado, parametroVinculadoTipoDoc, parametroEmpresa);
 
                 try
                 {
-                    fnc_bloqueiokm_maior bloqueiaKmMaior = preNotaRepositorio.bloqueiaKmMaior(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia, notaFiscalType.marcador);
+                    fnc_bloqueiokm_maior bloqueiaKmMaior = preNotaRepositorio.bloqueiaKmMaior(transacao, prenota, unidadeParametro.diferenciadornumeropadrao, notaFiscalType.sequencia, notaFiscalType.marcador);
 
                     // A non-empty message means the reading exceeds the allowed mileage. The error
                     // is written outside transacao, so it stays after the rollback.
-                    if (!string.IsNullOrEmpty(bloqueiaKmMaior.mensagem)
-                        && !bloqueiaKmMaior.mensagem.Equals(""))
+                    if (!string.IsNullOrEmpty(bloqueiaKmMaior.mensagem))
                     {
                         gravarLogRetorno(transacao, bloqueiaKmMaior.mensagem, Convert.ToInt32(prenota.id));
                         transacao.Rollback();
-                        transacaoxx.Rollback();
+                        transacaoNota.Rollback();
                         return;
                     }
                 }
                 catch (Exception e)
                 {
                     gravarLogRetorno(transacao, e.InnerException?.Message ?? e.Message, Convert.ToInt32(prenota.id));
-                    transacaoxx.Rollback();
+                    transacaoNota.Rollback();
                     transacao.Rollback();
                     return;
                 }
@@ -766,16 +761,16 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 try {
                     // Odometer recalculation, traffic-light status change and final processing
                     // depend on each other's results, so they must run in this order.
-                    preNotaRepositorio.recalculaHodometro(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia);
-                    preNotaRepositorio.trocaSemaforo(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia);
-                    preNotaRepositorio.fncProcessaNota(transacao, prenota, unidadeParametroRepositorio.diferenciadornumeropadrao, notaFiscalType.sequencia);
+                    preNotaRepositorio.recalculaHodometro(transacao, prenota, unidadeParametro.diferenciadornumeropadrao, notaFiscalType.sequencia);
+                    preNotaRepositorio.trocaSemaforo(transacao, prenota, unidadeParametro.diferenciadornumeropadrao, notaFiscalType.sequencia);
+                    preNotaRepositorio.fncProcessaNota(transacao, prenota, unidadeParametro.diferenciadornumeropadrao, notaFiscalType.sequencia);
                 }
                 catch (Exception e)
                 {
 
                     gravarLogRetorno(transacao, e.InnerException?.Message ?? e.Message, Convert.ToInt32(prenota.id));
                     transacao.Rollback();
-                    transacaoxx.Rollback();
+                    transacaoNota.Rollback();
                     return;
                }
 
@@ -787,8 +782,8 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
                 // The two commits are not atomic. If the second fails after the first succeeds,
                 // payables and odometer updates exist without a committed fiscal note.
                 transacao.Commit();
-                transacaoxx.Commit();
-                transacaoxx.Dispose();
+                transacaoNota.Commit();
+                transacaoNota.Dispose();
             }
             catch (Exception e)
             {
@@ -797,7 +792,7 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
             finally
             {
                 transacao.Dispose();
-                transacaoxx.Dispose();
+                transacaoNota.Dispose();
             }
         }
 
@@ -811,8 +806,8 @@ namespace Repositorio.Services.PelvivioImportaNotaFiscalSimples
         {
             try
             { 
-                new pre_notafiscalsimples_erroRepositorio(log.GravaLog).insereErro(mensagem.ToString().Replace("ERROR: P0001:", ""), Convert.ToInt32(id), 1, 99);
-                new pre_notafiscalsimplesRepositorio(log.GravaLog).atualizaProcessada((long)Convert.ToInt32(id), (int)enuStatusPreNotaFiscalSimples.Erro);
+                new pre_notafiscalsimples_erroRepositorio(log.GravaLog).insereErro(mensagem.Replace("ERROR: P0001:", ""), id, 1, 99);
+                new pre_notafiscalsimplesRepositorio(log.GravaLog).atualizaProcessada(id, (int)enuStatusPreNotaFiscalSimples.Erro);
             }
             catch (Exception e)
             {
