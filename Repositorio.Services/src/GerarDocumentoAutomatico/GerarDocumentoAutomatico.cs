@@ -31,7 +31,7 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
             {
                 // The routine runs on the caller's transaction context, so the manifest it creates
                 // belongs to the same unit of work as the later toll-voucher update.
-                using (fnc_gerar_manifesto_apartir_coletaFuncao FuncaoFnc = new fnc_gerar_manifesto_apartir_coletaFuncao(pTransacao.getContext()))
+                using (fnc_gerar_manifesto_apartir_coletaFuncao funcao = new fnc_gerar_manifesto_apartir_coletaFuncao(pTransacao.getContext()))
                 {
                     // The routine takes every argument as a string, in a fixed positional order
                     // that must match its signature. filial and unidade are sent twice: first as
@@ -40,7 +40,7 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                     // the order's values. For example, an order with serie 5 and numero 120 sends
                     // "0","0","0" when agrupador is 1, and "5","120" in the serie and numero slots
                     // otherwise. Only the first row of the result is used.
-                    var vFnc_Retorno = FuncaoFnc.ExecuteProc("fnc_gerar_manifesto_apartir_coleta",
+                    var retornoFuncao = funcao.ExecuteProc("fnc_gerar_manifesto_apartir_coleta",
                                                                 gerardocaut.grupo.ToString(),
                                                                 gerardocaut.empresa.ToString(),
                                                                 gerardocaut.filial.ToString(),
@@ -57,7 +57,7 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                     // request record gerardocaut. The other branches use the keys the routine
                     // returned, with document type 23, because they describe the manifest that was
                     // actually generated.
-                    if (vFnc_Retorno.erro)
+                    if (retornoFuncao.erro)
                     {
                         // The message lists all eleven values in the order they were sent. The
                         // entries above the routine's own text help match a log line to a call.
@@ -73,8 +73,8 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                                                                                                                      gerardocaut.filial,
                                                                                                                                                      gerardocaut.unidade,
                                                                                                                                                      gerardocaut.usuariocodigoemissor,
-                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + vFnc_Retorno.mensagem;
-                        plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, vFnc_Retorno.exceptioncontext, gerardocaut.tipodocumento, gerardocaut.grupo, gerardocaut.empresa, gerardocaut.filial,
+                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + retornoFuncao.mensagem;
+                        plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, retornoFuncao.exceptioncontext, gerardocaut.tipodocumento, gerardocaut.grupo, gerardocaut.empresa, gerardocaut.filial,
                                        gerardocaut.unidade, gerardocaut.diferenciadornumero, gerardocaut.serie, gerardocaut.numero, null, null, null, gerardocaut.sequencia, null, null, null);
                         // The first argument sets the severity in the automatic-document log. This
                         // method always passes 2 for errors and exceptions, and 3 for warnings.
@@ -85,14 +85,14 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                                                                     gerardocaut.usuariocodigoemissor,
                                                                                                     gerardocaut.tipodocumento, gerardocaut.grupo,
                                                                                                     gerardocaut.empresa, gerardocaut.filial, gerardocaut.unidade,
-                                                                                                    gerardocaut.diferenciadornumero, gerardocaut.serie, (long?)gerardocaut.numero, null, null);
+                                                                                                    gerardocaut.diferenciadornumero, gerardocaut.serie, gerardocaut.numero, null, null);
                     }
                     else
                     {
                         // The four message checks below are separate if blocks, not else-if. One
                         // result can log a manifest warning, a manifest error, a charter warning
                         // and a charter error all at once. An empty or null message is skipped.
-                        if (!String.IsNullOrEmpty(vFnc_Retorno.mensagemadvertencia))
+                        if (!String.IsNullOrEmpty(retornoFuncao.mensagemadvertencia))
                         {
                             string msg = String.Format("Retorno mensagem de advertência manifesto método \"fnc_gerar_manifesto_apartir_coleta\" paramêtros({0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}): ", gerardocaut.grupo,
                                                                                                                                                      gerardocaut.empresa,
@@ -104,23 +104,23 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                                                                                                                      gerardocaut.filial,
                                                                                                                                                      gerardocaut.unidade,
                                                                                                                                                      gerardocaut.usuariocodigoemissor,
-                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + vFnc_Retorno.mensagemadvertencia;
+                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + retornoFuncao.mensagemadvertencia;
 
                             // Warnings are logged against document type 23 using the keys the
                             // routine returned, not the request's keys.
-                            plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23, vFnc_Retorno.grupo,
-                                           vFnc_Retorno.empresa, vFnc_Retorno.filial, vFnc_Retorno.unidade, vFnc_Retorno.diferenciadornumero, vFnc_Retorno.serie, vFnc_Retorno.numero, null,
+                            plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23, retornoFuncao.grupo,
+                                           retornoFuncao.empresa, retornoFuncao.filial, retornoFuncao.unidade, retornoFuncao.diferenciadornumero, retornoFuncao.serie, retornoFuncao.numero, null,
                                            null, null, gerardocaut.sequencia, null, null, null);
                             // Severity 3 marks this entry as a warning.
                             plog.GravarLogDocumentoAutomatico(3, ParametroSistema.CodigoServico, gerardocaut.sequencia, enuRotinaEmissaoAutomatica.GerarManifesto, this.ToString() + ".GerarManifestoApartirColeta",
-                                                              msg, gerardocaut.usuariocodigoemissor, 23, vFnc_Retorno.grupo, vFnc_Retorno.empresa, vFnc_Retorno.filial,
-                                                              vFnc_Retorno.unidade, vFnc_Retorno.diferenciadornumero, vFnc_Retorno.serie, vFnc_Retorno.numero, null, null);
+                                                              msg, gerardocaut.usuariocodigoemissor, 23, retornoFuncao.grupo, retornoFuncao.empresa, retornoFuncao.filial,
+                                                              retornoFuncao.unidade, retornoFuncao.diferenciadornumero, retornoFuncao.serie, retornoFuncao.numero, null, null);
                         }
 
                         // A manifest error message is logged, but it does not stop the
                         // toll-voucher step below. That step depends only on
                         // buscarpedagioadministradora.
-                        if (!String.IsNullOrEmpty(vFnc_Retorno.mensagemerro))
+                        if (!String.IsNullOrEmpty(retornoFuncao.mensagemerro))
                         {
                             string msg = String.Format("Retorno mensagem de erro manifesto método \"fnc_gerar_manifesto_apartir_coleta\" paramêtros({0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}): ", gerardocaut.grupo,
                                                                                                                                                      gerardocaut.empresa,
@@ -132,24 +132,24 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                                                                                                                      gerardocaut.filial,
                                                                                                                                                      gerardocaut.unidade,
                                                                                                                                                      gerardocaut.usuariocodigoemissor,
-                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + vFnc_Retorno.mensagemerro;
+                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + retornoFuncao.mensagemerro;
                             plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23,
-                                            vFnc_Retorno.grupo, vFnc_Retorno.empresa, vFnc_Retorno.filial, vFnc_Retorno.unidade, vFnc_Retorno.diferenciadornumero, vFnc_Retorno.serie,
-                                            vFnc_Retorno.numero, null, null, null, gerardocaut.sequencia, null, null, null);
+                                            retornoFuncao.grupo, retornoFuncao.empresa, retornoFuncao.filial, retornoFuncao.unidade, retornoFuncao.diferenciadornumero, retornoFuncao.serie,
+                                            retornoFuncao.numero, null, null, null, gerardocaut.sequencia, null, null, null);
                             // Severity 2 marks this entry as an error, the same level used when
                             // erro is set.
                             plog.GravarLogDocumentoAutomatico(2, ParametroSistema.CodigoServico, gerardocaut.sequencia, enuRotinaEmissaoAutomatica.GerarManifesto,
                                                               this.ToString() + ".GerarManifestoApartirColeta",
                                                               msg,
                                                               gerardocaut.usuariocodigoemissor,
-                                                              23, vFnc_Retorno.grupo,
-                                                              vFnc_Retorno.empresa, vFnc_Retorno.filial, vFnc_Retorno.unidade,
-                                                              vFnc_Retorno.diferenciadornumero, vFnc_Retorno.serie, (long?)vFnc_Retorno.numero, null, null);
+                                                              23, retornoFuncao.grupo,
+                                                              retornoFuncao.empresa, retornoFuncao.filial, retornoFuncao.unidade,
+                                                              retornoFuncao.diferenciadornumero, retornoFuncao.serie, retornoFuncao.numero, null, null);
                         }
 
                         // The charter messages are logged separately from the manifest messages,
                         // so a problem with the charter alone still shows up.
-                        if (!String.IsNullOrEmpty(vFnc_Retorno.mensagemadvertenciaafretamento))
+                        if (!String.IsNullOrEmpty(retornoFuncao.mensagemadvertenciaafretamento))
                         {
                             string msg = String.Format("Retorno mensagem de advertência afretamento método \"fnc_gerar_manifesto_apartir_coleta\" paramêtros({0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}): ", gerardocaut.grupo,
                                                                                                                                                      gerardocaut.empresa,
@@ -161,18 +161,18 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                                                                                                                      gerardocaut.filial,
                                                                                                                                                      gerardocaut.unidade,
                                                                                                                                                      gerardocaut.usuariocodigoemissor,
-                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + vFnc_Retorno.mensagemadvertenciaafretamento;
+                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + retornoFuncao.mensagemadvertenciaafretamento;
 
-                            plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23, vFnc_Retorno.grupo,
-                                           vFnc_Retorno.empresa, vFnc_Retorno.filial, vFnc_Retorno.unidade, vFnc_Retorno.diferenciadornumero, vFnc_Retorno.serie, vFnc_Retorno.numero, null,
+                            plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23, retornoFuncao.grupo,
+                                           retornoFuncao.empresa, retornoFuncao.filial, retornoFuncao.unidade, retornoFuncao.diferenciadornumero, retornoFuncao.serie, retornoFuncao.numero, null,
                                            null, null, gerardocaut.sequencia, null, null, null);
                             // Severity 3 marks this entry as a warning.
                             plog.GravarLogDocumentoAutomatico(3, ParametroSistema.CodigoServico, gerardocaut.sequencia, enuRotinaEmissaoAutomatica.GerarManifesto, this.ToString() + ".GerarManifestoApartirColeta",
-                                                              msg, gerardocaut.usuariocodigoemissor, 23, vFnc_Retorno.grupo, vFnc_Retorno.empresa, vFnc_Retorno.filial,
-                                                              vFnc_Retorno.unidade, vFnc_Retorno.diferenciadornumero, vFnc_Retorno.serie, vFnc_Retorno.numero, null, null);
+                                                              msg, gerardocaut.usuariocodigoemissor, 23, retornoFuncao.grupo, retornoFuncao.empresa, retornoFuncao.filial,
+                                                              retornoFuncao.unidade, retornoFuncao.diferenciadornumero, retornoFuncao.serie, retornoFuncao.numero, null, null);
                         }
 
-                        if (!String.IsNullOrEmpty(vFnc_Retorno.mensagemerroafretamento))
+                        if (!String.IsNullOrEmpty(retornoFuncao.mensagemerroafretamento))
                         {
                             string msg = String.Format("Retorno mensagem de erro afretamento método \"fnc_gerar_manifesto_apartir_coleta\" paramêtros({0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}): ", gerardocaut.grupo,
                                                                                                                                                      gerardocaut.empresa,
@@ -184,24 +184,24 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                                                                                                                      gerardocaut.filial,
                                                                                                                                                      gerardocaut.unidade,
                                                                                                                                                      gerardocaut.usuariocodigoemissor,
-                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + vFnc_Retorno.mensagemerroafretamento;
+                                                                                                                                                     gerardocaut.sequencia) + Environment.NewLine + retornoFuncao.mensagemerroafretamento;
                             plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23,
-                                            vFnc_Retorno.grupo, vFnc_Retorno.empresa, vFnc_Retorno.filial, vFnc_Retorno.unidade, vFnc_Retorno.diferenciadornumero, vFnc_Retorno.serie,
-                                            vFnc_Retorno.numero, null, null, null, gerardocaut.sequencia, null, null, null);
+                                            retornoFuncao.grupo, retornoFuncao.empresa, retornoFuncao.filial, retornoFuncao.unidade, retornoFuncao.diferenciadornumero, retornoFuncao.serie,
+                                            retornoFuncao.numero, null, null, null, gerardocaut.sequencia, null, null, null);
                             // Severity 2 marks this entry as an error.
                             plog.GravarLogDocumentoAutomatico(2, ParametroSistema.CodigoServico, gerardocaut.sequencia, enuRotinaEmissaoAutomatica.GerarManifesto,
                                                               this.ToString() + ".GerarManifestoApartirColeta",
                                                               msg,
                                                               gerardocaut.usuariocodigoemissor,
-                                                              23, vFnc_Retorno.grupo,
-                                                              vFnc_Retorno.empresa, vFnc_Retorno.filial, vFnc_Retorno.unidade,
-                                                              vFnc_Retorno.diferenciadornumero, vFnc_Retorno.serie, (long?)vFnc_Retorno.numero, null, null);
+                                                              23, retornoFuncao.grupo,
+                                                              retornoFuncao.empresa, retornoFuncao.filial, retornoFuncao.unidade,
+                                                              retornoFuncao.diferenciadornumero, retornoFuncao.serie, retornoFuncao.numero, null, null);
                         }
 
                         // The toll-voucher value is fetched only when the routine returned no erro
                         // and set this flag. This happens even if error messages were logged just
                         // above.
-                        if (vFnc_Retorno.buscarpedagioadministradora)
+                        if (retornoFuncao.buscarpedagioadministradora)
                         {
                             // This inner try keeps a failure in the toll-voucher step inside this
                             // block. It is logged here and does not reach the outer catch. The
@@ -210,36 +210,36 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                             {
                                 // The repositories share the transaction's context. They read the
                                 // manifest just generated inside the same unit of work.
-                                using (manifestoRepositorio _repo = new manifestoRepositorio(pTransacao.getContext()))
+                                using (manifestoRepositorio repositorioManifesto = new manifestoRepositorio(pTransacao.getContext()))
                                 {
                                     // The manifest is looked up by the keys the routine returned,
                                     // not by the request's keys. When agrupador is 1, the
                                     // request's keys were sent as "0".
-                                    var _manifestofindfirst = _repo.Find(vFnc_Retorno.grupo, vFnc_Retorno.empresa,
-                                                                                             vFnc_Retorno.filial, vFnc_Retorno.unidade,
-                                                                                             vFnc_Retorno.diferenciadornumero, vFnc_Retorno.serie,
-                                                                                             vFnc_Retorno.numero);
+                                    var manifestoGerado = repositorioManifesto.Find(retornoFuncao.grupo, retornoFuncao.empresa,
+                                                                                             retornoFuncao.filial, retornoFuncao.unidade,
+                                                                                             retornoFuncao.diferenciadornumero, retornoFuncao.serie,
+                                                                                             retornoFuncao.numero);
 
                                     // If the routine reported a manifest that cannot be found, the
                                     // fetch is skipped and only a log entry is written.
-                                    if (_manifestofindfirst != null)
+                                    if (manifestoGerado != null)
                                     {
-                                        using (afretamentoRepositorio _dbafretamento = new afretamentoRepositorio(pTransacao.getContext()))
+                                        using (afretamentoRepositorio repositorioAfretamento = new afretamentoRepositorio(pTransacao.getContext()))
                                         {
                                             // The charter key uses grupo and empresa from the
                                             // manifest, plus the manifest's own charter fields:
                                             // filial, unidade, diferenciadornumero and numero.
-                                            var __afretamento = _dbafretamento.Find(_manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filialafretamento,
-                                                                                    _manifestofindfirst.unidadeafretamento, _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.numeroafretamento);
-                                            if (__afretamento != null)
+                                            var afretamentoManifesto = repositorioAfretamento.Find(manifestoGerado.grupo, manifestoGerado.empresa, manifestoGerado.filialafretamento,
+                                                                                    manifestoGerado.unidadeafretamento, manifestoGerado.diferenciadornumeroafretamento, manifestoGerado.numeroafretamento);
+                                            if (afretamentoManifesto != null)
                                             {
                                                 // The SOAP proxy is disposed after this single call.
-                                                using (PEF pefWSWM = new PEF())
+                                                using (PEF pef = new PEF())
                                                 {
                                                     // The base address is joined directly to the
                                                     // relative path, so cUrlWebService must end with a
                                                     // path separator.
-                                                    pefWSWM.Url = cUrlWebService + "DrateVio/EDIWS/PEF.asmx";
+                                                    pef.Url = cUrlWebService + "DrateVio/EDIWS/PEF.asmx";
 
                                                     // The call uses the manifest's company keys, the
                                                     // vehicle category from the routine, and the
@@ -247,22 +247,22 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                     // to int. The literal arguments 2 and "2" are passed
                                                     // as they stand. An exception from this call or from
                                                     // the casts is handled by the inner catch.
-                                                    RetornoWSRoterizacao _rtn = pefWSWM.BuscarValorValePedagio(_manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial, _manifestofindfirst.unidade,
-                                                                                                               vFnc_Retorno.categoriaveiculoadministradora, (int)_manifestofindfirst.trajeto, 2, "2", (int)_manifestofindfirst.codigoadministradorapef);
+                                                    RetornoWSRoterizacao retornoPEF = pef.BuscarValorValePedagio(manifestoGerado.grupo, manifestoGerado.empresa, manifestoGerado.filial, manifestoGerado.unidade,
+                                                                                                               retornoFuncao.categoriaveiculoadministradora, (int)manifestoGerado.trajeto, 2, "2", (int)manifestoGerado.codigoadministradorapef);
                                                     // Only code "0" from the administrator counts as
                                                     // success. Any other code leaves the charter
                                                     // unchanged and logs the code with the full message.
-                                                    if (_rtn.CodigoMensagemAdministradora == "0")
+                                                    if (retornoPEF.CodigoMensagemAdministradora == "0")
                                                     {
                                                         // A PedagioValor that cannot be converted to decimal
                                                         // throws. The inner catch handles it, and nothing is
                                                         // saved.
-                                                        __afretamento.valorvalepedagio = Convert.ToDecimal(_rtn.PedagioValor);
+                                                        afretamentoManifesto.valorvalepedagio = Convert.ToDecimal(retornoPEF.PedagioValor);
                                                         // Only the valorvalepedagio column is marked for
                                                         // update.
-                                                        _dbafretamento.Atualizar(__afretamento, "valorvalepedagio");
+                                                        repositorioAfretamento.Atualizar(afretamentoManifesto, "valorvalepedagio");
                                                         // SaveAll runs on the transaction's shared context.
-                                                        _dbafretamento.SaveAll();
+                                                        repositorioAfretamento.SaveAll();
                                                     }
                                                     else
                                                     {
@@ -270,13 +270,13 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                         // sequence number and the administrator's code, so a
                                                         // rejected query can be traced back to its order.
                                                         string msg = string.Format("Ocorreu um erro ao buscar o valor do vale pedágio, sequencia geração automatica: {0}, código administradora: {1}, mensagem: {2}.",
-                                                                                        gerardocaut.sequencia, _rtn.CodigoMensagemAdministradora, _rtn.MensagemCompleta);
+                                                                                        gerardocaut.sequencia, retornoPEF.CodigoMensagemAdministradora, retornoPEF.MensagemCompleta);
                                                         plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23,
-                                                                        _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial, _manifestofindfirst.unidade,
-                                                                        _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, _manifestofindfirst.numero, null, null, null, gerardocaut.sequencia, null, null, null);
+                                                                        manifestoGerado.grupo, manifestoGerado.empresa, manifestoGerado.filial, manifestoGerado.unidade,
+                                                                        manifestoGerado.diferenciadornumeroafretamento, manifestoGerado.serie, manifestoGerado.numero, null, null, null, gerardocaut.sequencia, null, null, null);
                                                         plog.GravarLogDocumentoAutomatico(2, ParametroSistema.CodigoServico, gerardocaut.sequencia, enuRotinaEmissaoAutomatica.GerarManifesto, this.ToString() + ".GerarManifestoApartirColeta",
-                                                                      msg, gerardocaut.usuariocodigoemissor, 23, _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial,
-                                                                      _manifestofindfirst.unidade, _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, (long?)_manifestofindfirst.numero, null, null);
+                                                                      msg, gerardocaut.usuariocodigoemissor, 23, manifestoGerado.grupo, manifestoGerado.empresa, manifestoGerado.filial,
+                                                                      manifestoGerado.unidade, manifestoGerado.diferenciadornumeroafretamento, manifestoGerado.serie, manifestoGerado.numero, null, null);
                                                     }
                                                 }
                                             }
@@ -286,11 +286,11 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                 // keys go only in the log call arguments below.
                                                 string msg = string.Format("Não foi possível encontrar o afretamento do manifesto ao buscar o valor do vale pedágio.");
                                                 plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23,
-                                                                _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial, _manifestofindfirst.unidade,
-                                                                _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, _manifestofindfirst.numero, null, null, null, gerardocaut.sequencia, null, null, null);
+                                                                manifestoGerado.grupo, manifestoGerado.empresa, manifestoGerado.filial, manifestoGerado.unidade,
+                                                                manifestoGerado.diferenciadornumeroafretamento, manifestoGerado.serie, manifestoGerado.numero, null, null, null, gerardocaut.sequencia, null, null, null);
                                                 plog.GravarLogDocumentoAutomatico(2, ParametroSistema.CodigoServico, gerardocaut.sequencia, enuRotinaEmissaoAutomatica.GerarManifesto, this.ToString() + ".GerarManifestoApartirColeta",
-                                                              msg, gerardocaut.usuariocodigoemissor, 23, _manifestofindfirst.grupo, _manifestofindfirst.empresa, _manifestofindfirst.filial,
-                                                              _manifestofindfirst.unidade, _manifestofindfirst.diferenciadornumeroafretamento, _manifestofindfirst.serie, (long?)_manifestofindfirst.numero, null, null);
+                                                              msg, gerardocaut.usuariocodigoemissor, 23, manifestoGerado.grupo, manifestoGerado.empresa, manifestoGerado.filial,
+                                                              manifestoGerado.unidade, manifestoGerado.diferenciadornumeroafretamento, manifestoGerado.serie, manifestoGerado.numero, null, null);
                                             }
                                         }
                                     }
@@ -310,7 +310,7 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                                                                                                     gerardocaut.usuariocodigoemissor,
                                                                                                                     gerardocaut.tipodocumento, gerardocaut.grupo,
                                                                                                                     gerardocaut.empresa, gerardocaut.filial, gerardocaut.unidade,
-                                                                                                                    gerardocaut.diferenciadornumero, gerardocaut.serie, (long?)gerardocaut.numero, null, null);
+                                                                                                                    gerardocaut.diferenciadornumero, gerardocaut.serie, gerardocaut.numero, null, null);
                                     }
                                 }
                             }

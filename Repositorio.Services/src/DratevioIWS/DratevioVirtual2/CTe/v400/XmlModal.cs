@@ -41,8 +41,6 @@ namespace Repositorio.Services.DratevioIWS.DratevioVirtual2.CTe.v400
 
         private bool ValidarDadosRodo(fnc_documentoeletronicolote_retornar_cte400 pCTeEnvio)
         {
-            string cte = string.Format("Filial {0}, Unidade {1}, Nro. CT-e {2}", pCTeEnvio.filial, pCTeEnvio.unidade, pCTeEnvio.numero);
-
             bool gerarModalRodo = true;
             return gerarModalRodo;
         }
