@@ -284,7 +284,7 @@ namespace Repositorio.Services.GerarDocumentoAutomatico
                                             {
                                                 // This text has no placeholders. The identifying
                                                 // keys go only in the log call arguments below.
-                                                string msg = string.Format("Não foi possível encontrar o afretamento do manifesto ao buscar o valor do vale pedágio.");
+                                                string msg = "Não foi possível encontrar o afretamento do manifesto ao buscar o valor do vale pedágio.";
                                                 plog.GravarLog(enuTipoLog.informacao, this.ToString() + ".GerarManifestoApartirColeta", msg, null, 23,
                                                                 manifestoGerado.grupo, manifestoGerado.empresa, manifestoGerado.filial, manifestoGerado.unidade,
                                                                 manifestoGerado.diferenciadornumeroafretamento, manifestoGerado.serie, manifestoGerado.numero, null, null, null, gerardocaut.sequencia, null, null, null);
