@@ -93,12 +93,12 @@ namespace Repositorio.Services.DratevioIWS.Authenticator
                             case 2:
                                 config = repo.Get(x => x.tokenacessoupdocs == token && x.grupo == retorno.grupo && x.empresa == retorno.empresa).FirstOrDefault();
 
-                                using (var repoBase = new filialRepositorio(transacao.getContext()))
+                                using (var repoFilial = new filialRepositorio(transacao.getContext()))
                                 {
                                     // Only for upload tokens: the branch is looked up by the full
                                     // CNPJ, and filial stays unset when none matches, without
                                     // making the token invalid.
-                                    var filial = repoBase.Get(x => x.cnpj == cnpj).FirstOrDefault();
+                                    var filial = repoFilial.Get(x => x.cnpj == cnpj).FirstOrDefault();
 
                                     if (filial != null)
                                     {
